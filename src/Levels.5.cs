@@ -1,0 +1,819 @@
+using System;
+using UnityEngine;
+
+public partial class Levels{
+
+    public static void RingDropLevel(){
+        int ValueSegments = 6;
+        float baseDistance = 140f;
+        float ringScale = 0.25f;
+        float dur1 = 0.4f;
+        float riseDuration = 0.4f;
+        float ringAngle = 0f;
+        
+        tubeAngle = 0f;
+        for(int i = 0; i < ValueSegments; i++){
+            // Each new ring after the first sits 120 units further along the tube; the first one
+            // stays at the current z.
+            z += (i == 0)?0:120;
+
+            var entityRepresenting = CreateRing(315f, 10f, 0f, 2f * ringScale);
+            entityRepresenting.zScale = (entityRepresenting.yScale = (entityRepresenting.xScale = ringScale));
+            // With ringScale 0.25 this gives a start height of 15 and an end height of -15 (line
+            // 25), so the scaled ring drops from near the top to near the bottom of the 40-unit
+            // tube.
+            entityRepresenting.yPosition = 20f - ringScale * 20f;
+            entityRepresenting.yPositionEnd = -20f + ringScale * 20f;
+            entityRepresenting.yPositionDuration = dur1;
+            entityRepresenting.yPositionRepeatMode = RepeatMode.triggeredOnce;
+            entityRepresenting.yPositionCurve = EaseInQuad;
+            // Later rings trigger 5 units earlier: ring 0 at 140, ring 5 at 115.
+            entityRepresenting.animationDistance = baseDistance - (float)i * 5f;
+
+            var container = CreateContainer();
+            // Ring 0 always takes this branch and ring 1 never does. Later rings pick a branch at
+            // random.
+            if (i != 1 && (i == 0 || randomBool)){
+                var container2 = CreateContainer();
+                container2.AddChild(entityRepresenting);
+
+                // The parent rises by the same amount the ring fell. The ring ends at -15, so the
+                // parent moves up 15 and the ring returns to its starting height.
+                container2.yPositionEnd = -entityRepresenting.yPositionEnd;
+                container2.yPositionDuration = riseDuration;
+                container2.yPositionRepeatMode = RepeatMode.triggeredOnce;
+                container2.yPositionCurve = EaseOutQuart;
+                // This triggers dur1 * 100 = 40 units after the ring's drop trigger. The same
+                // factor of 100 appears elsewhere as units per second, so this is about when the
+                // 0.4 s drop finishes.
+                container2.animationDistance = entityRepresenting.animationDistance - dur1 * 100f;
+
+                var container3 = CreateContainer();
+                container3.AddChild(container2);
+                container3.zScale = (container3.yScale = (container3.xScale = 1f));
+                // The end scale is the inverse of ringScale (4 for 0.25). Combined with the ring's
+                // own 0.25 scale, the ring grows back to full size as it rises.
+                container3.zScaleEnd = (container3.yScaleEnd = (container3.xScaleEnd = 1f / ringScale));
+                container3.zScaleDuration = (container3.yScaleDuration = (container3.xScaleDuration = riseDuration));
+                container3.xScaleRepeatMode = (container3.yScaleRepeatMode = (container3.zScaleRepeatMode = RepeatMode.triggeredOnce));
+                container3.xScaleCurve = (container3.yScaleCurve = (container3.zScaleCurve = EaseInQuad));
+                container3.animationDistance = entityRepresenting.animationDistance - dur1 * 100f;
+
+                container.AddChild(container3);
+            }else{
+                // The bouncing variant uses a fixed trigger of 120 and ignores the per-ring
+                // stagger set above.
+                entityRepresenting.animationDistance = baseDistance - 20f;
+                var container4 = CreateContainer();
+                container4.AddChild(entityRepresenting);
+                container4.yPositionEnd = 13f;
+                container4.yPositionDuration = 0.4f;
+                // Unlike the one-shot drop, this keeps bouncing between 0 and 13 once triggered.
+                container4.yPositionRepeatMode = RepeatMode.triggeredPingPong;
+                container4.yPositionCurve = EaseOutCubic;
+                container4.animationDistance = entityRepresenting.animationDistance - dur1 * 100f;
+                container.AddChild(container4);
+            }
+
+            // Each ring turns a further 30 degrees either way, so the gap wanders around the tube
+            // instead of resetting.
+            ringAngle += (float)(30 * ((randomBool) ? 1 : -1)); 
+
+            container.tubeAngle = ringAngle;
+        }
+    }
+
+    public static void BallSpitterLevel(){
+        float animationDistance = 100f;
+        float dur1 = 750f;
+        float bigRadius = 10f;
+        // 4.18879032 is 4/3·π, so these are sphere volumes. A radius of 10 against a radius of 2
+        // gives a ratio of 125, so 124 small balls are emitted.
+        float bigVolume = 4.18879032f * Mathf.Pow(bigRadius, 3f);
+        float smallRadius = 2f;
+        float smallVolume = 4.18879032f * Mathf.Pow(smallRadius, 3f);
+        int ballCount = (int)(bigVolume / smallVolume) - 1;
+
+        var entityRepresenting = CreateSphere(bigRadius * 2f);
+        entityRepresenting.shadowType = ShadowType.none;
+        entityRepresenting.zScale = entityRepresenting.yScale = entityRepresenting.xScale = bigRadius * 2f;
+        entityRepresenting.zScaleEnd = entityRepresenting.yScaleEnd = entityRepresenting.xScaleEnd = 0f;
+        // dur1 / 100 gives 7.5 s to cover 750 units, the same 100 units per second used for the z
+        // travel on line 87.
+        entityRepresenting.zScaleDuration = entityRepresenting.yScaleDuration = entityRepresenting.xScaleDuration = dur1 / 100f;
+        entityRepresenting.xScaleRepeatMode = entityRepresenting.yScaleRepeatMode = entityRepresenting.zScaleRepeatMode = RepeatMode.triggeredOnce;
+        entityRepresenting.xScaleCurve = entityRepresenting.yScaleCurve = entityRepresenting.zScaleCurve = EaseInCubic;
+        // The big sphere flies 750 units ahead while it shrinks to nothing, spitting out the small
+        // balls along its path.
+        entityRepresenting.zPositionEnd = entityRepresenting.zPosition + dur1;
+        entityRepresenting.zPositionDuration = dur1 / 100f;
+        entityRepresenting.zPositionRepeatMode = RepeatMode.triggeredOnce;
+        entityRepresenting.animationDistance = animationDistance;
+        for(int ballIndex = 0; ballIndex < ballCount; ballIndex++){
+            var entityRepresenting2 = CreateSphere(smallRadius * 2f);
+            entityRepresenting2.tubeAngle = randomAngle;
+            // Balls are spread evenly over the 750-unit run, offset by one big diameter (20). The
+            // last one lands at 750 + 20.
+            entityRepresenting2.zPosition += ((float)(ballIndex + 1) / (float)ballCount * dur1 + bigRadius * 2f);
+            entityRepresenting2.zScale = entityRepresenting2.yScale = entityRepresenting2.xScale = 0f;
+            entityRepresenting2.zScaleEnd = entityRepresenting2.yScaleEnd = entityRepresenting2.xScaleEnd = smallRadius * 2f;
+            entityRepresenting2.zScaleDuration = entityRepresenting2.yScaleDuration = entityRepresenting2.xScaleDuration = 0.1f;
+            entityRepresenting2.xScaleRepeatMode = entityRepresenting2.yScaleRepeatMode = entityRepresenting2.zScaleRepeatMode = RepeatMode.triggeredOnce;
+            // Each ball drops to -19, which is 1 above the tube wall at -20 for a ball of radius
+            // 2, after growing in over 0.1 s.
+            entityRepresenting2.yPositionEnd = -19f;
+            entityRepresenting2.yPositionDuration = 0.25f;
+            entityRepresenting2.yPositionRepeatMode = RepeatMode.triggeredOnce;
+            entityRepresenting2.yPositionCurve = EaseInQuad;
+            entityRepresenting2.animationDistance = animationDistance;
+        }
+        // Moves the level cursor past the whole spit path so the next section starts after it.
+        z += dur1;
+    }
+
+    public static void TrappedLevel(){
+        float animationDistance = 600f;
+        float dur1 = 6f;
+        tubeAngle = 0f;
+        CreateRing(315f, 2f, 0f, 1f);
+        var entityRepresenting = CreateRing(360f, 5f, 0f, 1f);
+        // Only x and y are squashed to 0.4. The z scale is left untouched.
+        entityRepresenting.xScale = (entityRepresenting.yScale = 0.4f);
+        entityRepresenting.yPosition = -18f;
+        entityRepresenting.xRotationEnd = entityRepresenting.xRotation + 180f;
+        entityRepresenting.xRotationDuration = dur1;
+        entityRepresenting.xRotationRepeatMode = RepeatMode.triggeredOnce;
+        // The small ring starts its 180-degree flip 15 units before the player, well after the
+        // container's trigger at 600.
+        entityRepresenting.animationDistance = 15f;
+        var container = CreateContainer();
+        container.AddChild(entityRepresenting);
+        container.zPositionEnd = container.zPosition + animationDistance;
+        // The container travels 600 units at 100 units per second (6 s), matching dur1, so the
+        // flip lasts as long as the ride.
+        container.zPositionDuration = animationDistance / 100f;
+        container.zPositionRepeatMode = RepeatMode.triggeredOnce;
+        container.tubeAngleEnd = container.tubeAngle + (float)(UnityEngine.Random.Range(30, 50) * ((randomBool) ? 1 : -1));
+        // The sideways swing takes half the travel time, so one ping-pong out and back spans the
+        // whole ride.
+        container.tubeAngleDuration = animationDistance / 100f / 2f;
+        container.tubeAngleRepeatMode = RepeatMode.triggeredPingPong;
+        container.tubeAngleCurve = EaseInOutQuad;
+        z += animationDistance;
+    }
+
+    public static void CubeWarpLevel(){
+        int rowCount = 10;
+        int cubeCount = 4;
+        float cubeSize = 3f;
+        // This is integer division: 34 / 3 is 11, not 11.33. The cubes therefore sit at x = -17,
+        // -6, 5, 16, and the row is not centred.
+        float cubeSpacing = 34 / (cubeCount - 1);
+        float tubeAngle = Levels.randomAngle;
+        int direction = 1;
+        int animationDistance = 0;
+
+        for(int i = 0; i < rowCount; i++){
+            // Rows come in pairs. Each even row advances 160 units and the following odd row
+            // shares its z.
+            z += ((i == 0 || i % 2 == 1)?0:160);
+            // Each odd row mirrors its partner on the opposite side of the tube and reuses the
+            // partner's spin direction and phase (lines 143–144).
+            tubeAngle = ((i % 2 == 0) ? Levels.randomAngle : (tubeAngle + 180f));
+            direction = ((i % 2 == 0) ? ((Levels.randomBool) ? 1 : -1) : direction);
+            // A random phase offset in [-10000, 10000) desynchronises each pair's ping-pong from
+            // the others.
+            animationDistance = ((i % 2 == 0)?UnityEngine.Random.Range(-10000, 10000):animationDistance);
+            for (int cubeIndex = 0; cubeIndex < cubeCount; cubeIndex++){
+                var entityRepresenting = CreateCube(cubeSize, cubeSize, cubeSize);
+                entityRepresenting.xPosition = -17f + cubeSpacing * (float)cubeIndex;
+                // 0.0174532924 and 57.2957764 are degree/radian factors, so this is
+                // 20·cos(asin(|x|/20)): the height of the tube wall above chord x, less the cube
+                // size. At x = -17 that is about 10.54 - 3, giving 7.54.
+                entityRepresenting.yPosition = 20f * Mathf.Sin(0.0174532924f * (90f - 57.2957764f * Mathf.Asin(Mathf.Abs(entityRepresenting.xPosition) / 20f))) - cubeSize;
+                // The cube swings to the mirrored height across the centre line.
+                entityRepresenting.yPositionEnd = -entityRepresenting.yPosition;
+                entityRepresenting.yPositionDuration = 1.5f;
+                entityRepresenting.yPositionRepeatMode = RepeatMode.pingPong;
+                entityRepresenting.yPositionCurve = EaseInOutQuad;
+                entityRepresenting.xRotation = 90f;
+                entityRepresenting.xRotationEnd = 90 + 360 * ((randomBool) ? 1 : -1);
+                entityRepresenting.xRotationDuration = 1f;
+                entityRepresenting.zScale = entityRepresenting.yScale = entityRepresenting.xScale = cubeSize;
+                entityRepresenting.zScaleEnd = entityRepresenting.yScaleEnd = entityRepresenting.xScaleEnd = cubeSize / 2f;
+                // Scaling runs at half the bob period, so each cube shrinks and regrows twice per
+                // bob.
+                entityRepresenting.zScaleDuration = entityRepresenting.yScaleDuration = entityRepresenting.xScaleDuration = entityRepresenting.yPositionDuration / 2f;
+                entityRepresenting.xScaleRepeatMode = entityRepresenting.yScaleRepeatMode = entityRepresenting.zScaleRepeatMode = RepeatMode.pingPong;
+                entityRepresenting.xScaleCurve = entityRepresenting.yScaleCurve = entityRepresenting.zScaleCurve = EaseInOutQuad;
+                entityRepresenting.tubeAngle = tubeAngle;
+                entityRepresenting.tubeAngleEnd = tubeAngle + 360 * direction;
+                entityRepresenting.tubeAngleDuration = 6f;
+                entityRepresenting.animationDistance = animationDistance;
+            }
+        }
+    }
+
+    public static void PhasersLevel(){
+        for(int i = 0,n=20; i < n; i++){
+            // 20 rings spaced 50 units apart.
+            z += ((i == 0)?0:50);
+
+            var entityRepresenting = CreateRing(360f, 4f, 0f, 1f);
+            entityRepresenting.yRotation = 90f;
+            entityRepresenting.xPosition = -21f;
+            entityRepresenting.xPositionEnd = 21f;
+            entityRepresenting.xPositionDuration = 2f;
+            entityRepresenting.yScale = (entityRepresenting.xScale = 0.5f);
+            entityRepresenting.yScaleEnd = (entityRepresenting.xScaleEnd = 1f);
+            entityRepresenting.yScaleDuration = (entityRepresenting.xScaleDuration = entityRepresenting.xPositionDuration / 2f);
+            entityRepresenting.xScaleRepeatMode = (entityRepresenting.yScaleRepeatMode = RepeatMode.pingPong);
+            // Negative values grow more negative by 25 per ring, which staggers each ring's phase
+            // along the sweep.
+            entityRepresenting.animationDistance = -i * 25;
+        }
+    }
+
+    public static void TrickyTrianglesLevel(){
+        int groupCount = 4;
+        int barCount = 14;
+        float barThickness = 0.75f;
+        float angleStep = 360f / (float)barCount;
+        // This is the chord between neighbouring points on a radius-20 circle: √(2·20²·(1 − cos
+        // θ)). For 14 bars, θ is about 25.7° and the chord is about 8.9.
+        float chord = Mathf.Sqrt(800f - 800f * Mathf.Cos(0.0174532924f * angleStep));
+        // 0.7853982 is 45° in radians, so the height is chord × 1.6 × 0.707, about 10.
+        float barHeight = chord * 1.6f * Mathf.Cos(0.7853982f);
+        for(int i = 0; i < groupCount; i++){
+            z += ((i == 0)?0:150);
+
+            var container = CreateContainer();
+            for (int barIndex = 0; barIndex < barCount; barIndex++){
+                var entityRepresenting = CreateCube(barThickness, barHeight, barThickness);
+                entityRepresenting.tubeAngle = angleStep * (float)barIndex;
+                // Lifts each bar by half its height so its base rests on the tube wall at -20.
+                entityRepresenting.yPosition = -20f + barHeight / 2f;
+                entityRepresenting.zRotation += 30f * ((barIndex % 2 == 0) ? 1 : -1);
+                // Alternate bars start at ±30° and swing to the opposite sign, so neighbours cross
+                // each other.
+                entityRepresenting.zRotationEnd = entityRepresenting.zRotation * -1f;
+                entityRepresenting.zRotationDuration = 1f;
+                entityRepresenting.zRotationRepeatMode = RepeatMode.pingPong;
+                container.AddChild(entityRepresenting);
+            }
+            container.tubeAngle = Levels.randomAngle;
+            // Groups alternate their spin direction around the tube.
+            container.tubeAngleEnd = container.tubeAngle + 360 * ((i % 2 == 0) ? 1 : -1);
+            container.tubeAngleDuration = UnityEngine.Random.Range(6f, 10f);
+        }
+    }
+
+    public static void CheeriosLevel(){
+        int ringCount = 20;
+        float ringSize = 8f;
+        float ringThickness = 2f;
+        for(int i = 0; i < ringCount; i++){
+            z += ((i == 0)?0:30);
+
+            // The ring is centred 16 units up, so it hugs the tube's top wall.
+            var entityRepresenting = CreateRing(360f, 20f - ringThickness, 20f - ringSize / 2f, ringThickness);
+            entityRepresenting.yPosition = 20f - ringSize / 2f;
+            entityRepresenting.tubeAngle = Levels.randomAngle;
+            // 540 degrees is one and a half turns, so each ping-pong end lands on the opposite
+            // side of its start.
+            entityRepresenting.tubeAngleEnd = entityRepresenting.tubeAngle + 540 * (Levels.randomBool ? 1 : -1);
+            entityRepresenting.tubeAngleDuration = 3f;
+            entityRepresenting.tubeAngleRepeatMode = RepeatMode.pingPong;
+            entityRepresenting.tubeAngleCurve = EaseInOutQuad;
+            entityRepresenting.animationDistance = 350f;
+        }
+    }
+
+    public static void ThumpersLevel(){
+        int rowCount = 3;
+        float pillarWidth = 10f;
+        float pillarLength = 41f;
+        float margin = 3f;
+        // (40 - 30 - 6) / 2 = 2, the gap between three 10-wide pillars with a 3-unit margin each
+        // side.
+        float pillarGap = (40f - 3f * pillarWidth - 2f * margin) / 2f;
+        for(int i = 0; i < rowCount; i++){
+            z += ((i == 0)?0:250);
+
+            bool randomBool = Levels.randomBool;
+            int orderOffset = UnityEngine.Random.Range(0, 3);
+            for (int pillarIndex = 0; pillarIndex < 3; pillarIndex++){
+                // Picks a firing order that is a rotation of left-to-right or of right-to-left.
+                // The offset is applied after the reversal, and the % 3 keeps the order in 0..2.
+                int order = (((randomBool) ? (2 - pillarIndex) : pillarIndex) + orderOffset) % 3;
+                // Pillars fire 40 units apart in order: at 60, 100 and 140.
+                float delay = (float)(60 + order * 40);
+
+                var entityRepresenting = CreateCylinderPillar(pillarWidth, pillarLength / 2f, pillarWidth);
+                entityRepresenting.shadingType = ShadingType.radial;
+                entityRepresenting.shadowType = ShadowType.radial;
+                entityRepresenting.xPosition = -20f + margin + pillarWidth / 2f + (pillarWidth + pillarGap) * (float)pillarIndex;
+                // The two halves are each 20.5 long. They start stacked high, with centres at
+                // 19.75 and 40.25, and ping-pong down to -10.25 and 10.25, where their ends meet
+                // at y = 0.
+                entityRepresenting.yPosition = 30f - pillarLength / 4f;
+                entityRepresenting.yPositionEnd = -(pillarLength / 4f);
+                entityRepresenting.yPositionDuration = 0.75f;
+                entityRepresenting.yPositionRepeatMode = RepeatMode.pingPong;
+                entityRepresenting.yPositionCurve = EaseInOutQuad;
+                entityRepresenting.animationDistance = delay;
+
+                var entityRepresenting2 = CreateCylinderPillar(pillarWidth, pillarLength / 2f, pillarWidth);
+                entityRepresenting2.shadingType = ShadingType.radial;
+                entityRepresenting2.shadowType = ShadowType.radial;
+                entityRepresenting2.xPosition = -20f + margin + pillarWidth / 2f + (pillarWidth + pillarGap) * (float)pillarIndex;
+                entityRepresenting2.yPosition = 30f + pillarLength / 4f;
+                entityRepresenting2.yPositionEnd = pillarLength / 4f;
+                entityRepresenting2.yPositionDuration = 0.75f;
+                entityRepresenting2.yPositionRepeatMode = RepeatMode.pingPong;
+                entityRepresenting2.yPositionCurve = EaseInOutQuad;
+                entityRepresenting2.animationDistance = delay;
+            }
+        }
+    }
+
+    public static void ExtrudedRingLevel(){
+        int ringCount = 8;
+        int segmentCount = 4;
+        float ringSpacing = 110f;
+        float moveDuration = 1.25f;
+        int previousOpening = -1;
+
+        int opening = UnityEngine.Random.Range(0, segmentCount);
+        
+        Levels.tubeAngle = 0f;
+        for(int i = 0; i < ringCount; i++){
+            z += ((i == 0)?0f:ringSpacing);
+
+            if (i > 0){
+                // Moves the opening one or two segments either way from the previous ring, so
+                // consecutive openings always differ. The wrap below keeps the value in 0..3.
+                opening = previousOpening + UnityEngine.Random.Range(1, 3) * (Levels.randomBool ? 1 : -1);
+                if (opening >= segmentCount){
+                    opening -= segmentCount;
+                }else if (opening < 0){
+                    opening += segmentCount;
+                }
+            }
+            for (int segmentIndex = 0; segmentIndex < segmentCount; segmentIndex++){
+                // 360 / segmentCount is integer division. It is exact for 4 segments but would
+                // truncate for counts that do not divide 360.
+                var entityRepresenting = CreateRing((float) (360/segmentCount), 10f, 0f, 2f, 60);
+                entityRepresenting.tubeAngle = 360/segmentCount*segmentIndex;
+
+                var container = CreateContainer();
+
+                if (segmentIndex == opening){
+                    // The last ring keeps its arc, so its opening never closes. Earlier rings
+                    // sweep the opening segment to a full circle as it closes.
+                    entityRepresenting.arcEnd = ((i == ringCount - 1)?entityRepresenting.arc:360f);
+                    entityRepresenting.arcDuration = moveDuration * 0.75f;
+                    entityRepresenting.arcRepeatMode = RepeatMode.triggeredOnce;
+                    entityRepresenting.arcCurve = EaseInOutQuad;
+                    entityRepresenting.animationDistance = ringSpacing * 0.75f;
+                    var container2 = CreateContainer();
+                    container2.AddChild(entityRepresenting);
+                    container2.yScale = (container2.xScale = 1f);
+                    container2.yScaleEnd = (container2.xScaleEnd = ((i == ringCount - 1) ? 1 : 10));
+                    // An effectively instant jump. It scales the opening segment up 10× just as
+                    // the outer container (line 324) snaps down from 10× to 1×.
+                    container2.yScaleDuration = (container2.xScaleDuration = 1E-07f);
+                    container2.yScaleRepeatMode = (container2.xScaleRepeatMode = RepeatMode.triggeredOnce);
+                    container2.animationDistance = 0f;
+                    container.AddChild(container2);
+                    var container3 = CreateContainer();
+                    container3.AddChild(container);
+                    // The opening segment drives forward one ring spacing, closing over the next
+                    // ring's position over 1.25 s.
+                    container3.zPositionEnd = container3.zPosition + ringSpacing;
+                    container3.zPositionDuration = moveDuration;
+                    container3.zPositionRepeatMode = RepeatMode.triggeredOnce;
+                    container3.zPositionCurve = EaseInOutQuad;
+                    container3.animationDistance = ringSpacing;
+                }else{
+                    container.AddChild(entityRepresenting);
+                }
+
+                if (i > 0){
+                    // Every ring after the first starts 10× wide, effectively out of the way, and
+                    // snaps to normal size 110 units before the player.
+                    container.yScale = (container.xScale = 10f);
+                    container.yScaleEnd = (container.xScaleEnd = 1f);
+                    container.yScaleDuration = (container.xScaleDuration = 1E-07f);
+                    container.yScaleRepeatMode = (container.xScaleRepeatMode = RepeatMode.triggeredOnce);
+                    container.animationDistance = ringSpacing;
+                }
+            }
+            previousOpening = opening;
+        }
+        // Leaves 100 units of clearance after the last ring.
+        z += 100f;
+    }
+
+    public static void TakeCoverLevel(){
+        int wallCount = 4;
+        int gridSize = 10;
+        float ballSize = 2.5f;
+        // (40 - 25) / 9 is about 1.667, spacing ten 2.5-wide balls so the grid exactly spans the
+        // 40-unit tube.
+        float ballSpacing = (40f - (float)gridSize * ballSize) / (float)(gridSize - 1);
+        float travel = 200f;
+        float coverTravel = 80f;
+        float coverArc = 60f;
+        float coverRadius = 12f;
+        float appearDistance = 250f;
+
+        for(int i = 0; i < wallCount; i++){
+            z += ((i == 0)?0:125);
+            Levels.tubeAngle = 0f;
+            var container = CreateContainer();
+            for (int row = 0; row < gridSize; row++){
+                for (int column = 0; column < gridSize; column++){
+                    var container2 = CreateContainer();
+                    container.AddChild(container2);
+                    var entityRepresenting = CreateSphere(ballSize);
+                    container2.AddChild(entityRepresenting);
+                    entityRepresenting.xPosition = -20f + ballSize / 2f + (ballSize + ballSpacing) * (float)column;
+                    entityRepresenting.yPosition = -20f + ballSize / 2f + (ballSize + ballSpacing) * (float)row;
+                    entityRepresenting.zScale = (entityRepresenting.yScale = (entityRepresenting.xScale = 0f));
+                    entityRepresenting.zScaleEnd = (entityRepresenting.yScaleEnd = (entityRepresenting.xScaleEnd = ballSize));
+                    entityRepresenting.zScaleDuration = (entityRepresenting.yScaleDuration = (entityRepresenting.xScaleDuration = 0.5f));
+                    entityRepresenting.xScaleRepeatMode = (entityRepresenting.yScaleRepeatMode = (entityRepresenting.zScaleRepeatMode = RepeatMode.triggeredOnce));
+                    entityRepresenting.xScaleCurve = (entityRepresenting.yScaleCurve = (entityRepresenting.zScaleCurve = EaseOutQuad));
+                    entityRepresenting.animationDistance = appearDistance;
+                    float radius = Mathf.Sqrt(entityRepresenting.xPosition * entityRepresenting.xPosition + entityRepresenting.yPosition * entityRepresenting.yPosition);
+                    // This rebuilds a full 0–360 degree angle from atan. The y value is negated,
+                    // so 270° points toward +y.
+                    float angle = Mathf.Atan(-entityRepresenting.yPosition / entityRepresenting.xPosition) * 57.2957764f;
+                    if (entityRepresenting.xPosition < 0f){
+                        angle += 180f;
+                    }else if (entityRepresenting.yPosition > 0f){
+                        angle += 360f;
+                    }
+                    container2.zPosition = container2.zPosition + travel;
+                    // A ball is shielded only if it lies outside the inner radius minus its size
+                    // and within ±30° of 270°. Only shielded balls stop short against the cover.
+                    if (radius <= coverRadius - ballSize || angle < 270f - coverArc / 2f || angle > 270f + coverArc / 2f){
+                        container2.zPositionEnd = container2.zPosition - travel;
+                        container2.zPositionDuration = 1f;
+                    }else{
+                        container2.zPositionEnd = container2.zPosition - coverTravel;
+                        // Keeps the same speed as the full 200-unit trip: 80 / 200 = 0.4 s.
+                        container2.zPositionDuration = coverTravel / travel;
+                    }
+                    container2.zPositionRepeatMode = RepeatMode.triggeredOnce;
+                    container2.animationDistance = 200f;
+                }
+            }
+
+            var entityRepresenting2 = CreateRing(coverArc, coverRadius, 0f, 4f);
+            container.AddChild(entityRepresenting2);
+            // Places the cover where the shielded balls stop, 120 units in.
+            entityRepresenting2.zPosition = entityRepresenting2.zPosition + (travel - coverTravel);
+            entityRepresenting2.yPosition = 13f;
+            entityRepresenting2.yPositionEnd = 0f;
+            entityRepresenting2.yPositionDuration = 0.5f;
+            entityRepresenting2.yPositionRepeatMode = RepeatMode.triggeredOnce;
+            entityRepresenting2.animationDistance = appearDistance - coverTravel;
+            container.zRotation = Levels.randomAngle;
+        }
+        z += travel;
+    }
+
+    public static void CrazyCubesLevel(){
+        int cubeCount = 8;
+        float barWidth = 2f;
+        float barLength = 31f;
+
+        for(int i = 0; i < cubeCount; i++){
+            z += ((i == 0)?0:100);
+            float spinDuration = 6f;
+            var entityRepresenting = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting2 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting3 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting4 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting5 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting6 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting7 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting8 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting9 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting10 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting11 = CreateCubePillar(barWidth, barLength, barWidth);
+            var entityRepresenting12 = CreateCubePillar(barWidth, barLength, barWidth);
+            var container = CreateContainer();
+            container.zScale = (container.yScale = (container.xScale = 1f));
+            container.AddChild(entityRepresenting);
+            container.AddChild(entityRepresenting2);
+            container.AddChild(entityRepresenting3);
+            container.AddChild(entityRepresenting4);
+            container.AddChild(entityRepresenting5);
+            container.AddChild(entityRepresenting6);
+            container.AddChild(entityRepresenting7);
+            container.AddChild(entityRepresenting8);
+            container.AddChild(entityRepresenting9);
+            container.AddChild(entityRepresenting10);
+            container.AddChild(entityRepresenting11);
+            container.AddChild(entityRepresenting12);
+            entityRepresenting.shadowType = ShadowType.radial;
+            entityRepresenting.yPosition = barLength / 2f - barWidth / 2f;
+            // The twelve bars are the edges of a 31-unit cube frame: four along x (1–4), four
+            // along y (5–8) and four along z (9–12), each inset by half a bar width so their ends
+            // overlap at the corners.
+            entityRepresenting.zPosition = entityRepresenting.zPosition - (barLength - barWidth) / 2f;
+            entityRepresenting.zRotation = 90f;
+            entityRepresenting2.shadowType = ShadowType.radial;
+            entityRepresenting2.shadingType = ShadingType.radial;
+            entityRepresenting2.yPosition = -barLength / 2f + barWidth / 2f;
+            entityRepresenting2.zPosition = entityRepresenting2.zPosition - (barLength - barWidth) / 2f;
+            entityRepresenting2.zRotation = 90f;
+            entityRepresenting3.shadowType = ShadowType.radial;
+            entityRepresenting3.yPosition = barLength / 2f - barWidth / 2f;
+            entityRepresenting3.zPosition = entityRepresenting3.zPosition + (barLength - barWidth) / 2f;
+            entityRepresenting3.zRotation = 90f;
+            entityRepresenting4.shadowType = ShadowType.radial;
+            entityRepresenting4.shadingType = ShadingType.radial;
+            entityRepresenting4.yPosition = -barLength / 2f + barWidth / 2f;
+            entityRepresenting4.zPosition = entityRepresenting4.zPosition + (barLength - barWidth) / 2f;
+            entityRepresenting4.zRotation = 90f;
+            entityRepresenting5.shadowType = ShadowType.radial;
+            entityRepresenting5.xPosition = -barLength / 2f + barWidth / 2f;
+            entityRepresenting5.zPosition = entityRepresenting5.zPosition - (barLength - barWidth) / 2f;
+            entityRepresenting6.shadowType = ShadowType.radial;
+            entityRepresenting6.xPosition = barLength / 2f - barWidth / 2f;
+            entityRepresenting6.zPosition = entityRepresenting6.zPosition - (barLength - barWidth) / 2f;
+            entityRepresenting7.shadowType = ShadowType.radial;
+            entityRepresenting7.xPosition = -barLength / 2f + barWidth / 2f;
+            entityRepresenting7.zPosition = entityRepresenting7.zPosition + (barLength - barWidth) / 2f;
+            entityRepresenting8.shadowType = ShadowType.radial;
+            entityRepresenting8.xPosition = barLength / 2f - barWidth / 2f;
+            entityRepresenting8.zPosition = entityRepresenting8.zPosition + (barLength - barWidth) / 2f;
+            entityRepresenting9.shadowType = ShadowType.radial;
+            entityRepresenting9.xPosition = -barLength / 2f + barWidth / 2f;
+            entityRepresenting9.yPosition = barLength / 2f - barWidth / 2f;
+            entityRepresenting9.zPosition = entityRepresenting9.zPosition;
+            entityRepresenting9.xRotation = 90f;
+            entityRepresenting10.shadowType = ShadowType.radial;
+            entityRepresenting10.xPosition = barLength / 2f - barWidth / 2f;
+            entityRepresenting10.yPosition = barLength / 2f - barWidth / 2f;
+            entityRepresenting10.zPosition = entityRepresenting10.zPosition;
+            entityRepresenting10.xRotation = 90f;
+            entityRepresenting11.shadowType = ShadowType.radial;
+            entityRepresenting11.xPosition = -barLength / 2f + barWidth / 2f;
+            entityRepresenting11.yPosition = -barLength / 2f + barWidth / 2f;
+            entityRepresenting11.zPosition = entityRepresenting11.zPosition;
+            entityRepresenting11.xRotation = 90f;
+            entityRepresenting12.shadowType = ShadowType.radial;
+            entityRepresenting12.xPosition = barLength / 2f - barWidth / 2f;
+            entityRepresenting12.yPosition = -barLength / 2f + barWidth / 2f;
+            entityRepresenting12.zPosition = entityRepresenting12.zPosition;
+            entityRepresenting12.xRotation = 90f;
+            container.tubeAngle = Levels.randomAngle;
+            // One full turn over spinDuration. No repeat mode is set here.
+            container.zRotation = container.zRotation + 360 * (Levels.randomBool ? 1 : -1);
+            container.zRotationDuration = spinDuration;
+            var container2 = CreateContainer();
+            container2.zScale = (container2.yScale = (container2.xScale = 1f));
+            container2.AddChild(container);
+            // Ping-pong scaling to 45% over 0.75 s, giving four shrink/grow pulses per 6-second
+            // spin.
+            container2.zScaleEnd = (container2.yScaleEnd = (container2.xScaleEnd = container2.xScale * 0.45f));
+            container2.zScaleDuration = (container2.yScaleDuration = (container2.xScaleDuration = spinDuration / 8f));
+            container2.xScaleRepeatMode = (container2.yScaleRepeatMode = (container2.zScaleRepeatMode = RepeatMode.pingPong));
+            container2.xScaleCurve = (container2.yScaleCurve = (container2.zScaleCurve = EaseOutQuad));
+            container.animationDistance = (container2.animationDistance = 0f);
+        }
+    }
+
+    public static void SlalomLevel(){
+        int segments = 25;
+        float[] array = new float[segments];
+        array[0] = (Levels.randomBool ? 0 : 180);
+        array[1] = (Levels.randomBool ? 0 : 180);
+        for(int i = 2; i < segments; i++){
+            // Never allows three openings on the same side in a row.
+            if (array[i - 2] == 0f && array[i - 1] == 0f){
+                array[i] = 180f;
+            }else if (array[i - 2] == 180f && array[i - 1] == 180f){
+                array[i] = 0f;
+            }else{
+                array[i] = (Levels.randomBool ? 0 : 180);
+            }
+        }
+
+        int rotationDir = (Levels.randomBool? 1 : -1);
+        for(int j = 0; j < segments; j++){
+            // Gaps shrink by one unit per segment, from 54 down to 31.
+            z += ((j == 0)?0:(55 - j));
+
+            var container = CreateContainer();
+            var entityRepresenting = CreateRing(180f, 1f, 0f, 1f);
+            container.AddChild(entityRepresenting);
+            entityRepresenting.tubeAngle = array[j];
+            entityRepresenting.topEnd = 4f;
+            entityRepresenting.topDuration = UnityEngine.Random.Range(0.5f, 1f);
+            entityRepresenting.topRepeatMode = RepeatMode.pingPong;
+            entityRepresenting.topCurve = EaseInOutQuad;
+            // A random phase for each segment so the edges do not pulse together.
+            entityRepresenting.animationDistance = UnityEngine.Random.Range(-10000, 10000);
+                
+            container.tubeAngleEnd = container.tubeAngle + 45 * rotationDir;
+            container.tubeAngleDuration = 1f;
+            container.tubeAngleRepeatMode = RepeatMode.pingPong;
+            container.tubeAngleCurve = EaseInOutQuad;
+        }
+    }
+
+    public static void DoubleRippleLevel(){
+        int groupCount = 4;
+        int rippleCount = 2;
+        int ringsPerRipple = 3;
+        int distanceOffset = (Levels.randomBool ? 10 : 70);
+
+        for (int i = 0; i < groupCount; i++){
+            z += ((i == 0)? 0: 180);
+            float tubeAngle = Levels.randomAngle;
+            // Alternates the offset between 10 and 70 each group. The random seed on line 536 only
+            // picks the starting phase.
+            if(distanceOffset == 10) {
+                distanceOffset = 70;
+            }else {
+                distanceOffset = 10;
+            }
+
+            if(i == groupCount-1){
+                // The last group gets one extra ring per ripple, 4 instead of 3.
+                ringsPerRipple++;
+            }
+            for(int j = 0; j < rippleCount; j++){
+                for(int k=0;k<ringsPerRipple;k++){
+                    var entityRepresenting = CreateRing(360f, 1f, 0f, 8f);
+                    entityRepresenting.tubeAngle = (float)j * 360f / (float)rippleCount + tubeAngle;
+                    entityRepresenting.xPosition = 20f/3f;
+                    entityRepresenting.zScale = entityRepresenting.yScale = entityRepresenting.xScale = 0f;
+                    entityRepresenting.zScaleEnd = entityRepresenting.yScaleEnd = entityRepresenting.xScaleEnd = 2f;
+                    entityRepresenting.zScaleDuration = entityRepresenting.yScaleDuration = entityRepresenting.xScaleDuration = 10f;
+                    entityRepresenting.xScaleRepeatMode = entityRepresenting.yScaleRepeatMode = entityRepresenting.zScaleRepeatMode = RepeatMode.loop;
+                    // Spreads the rings evenly over one 10-second loop (1000 units). With 3 rings
+                    // they sit about 333 units apart.
+                    entityRepresenting.animationDistance = (float)k * (100f * entityRepresenting.xScaleDuration / (float)ringsPerRipple) + distanceOffset;
+                }
+            }
+        }
+    }
+
+    public static void JellyfishLevel(){
+        Levels.tubeAngle = 0f;
+        int jellyfishCount = 6;
+        float bellWidth = 15f;
+        float bellWidthEnd = 10f;
+        float bellHeightEnd = 8f;
+        float bellHeight = 3f;
+        int tentacleCount = 7;
+        int tentacleSegments = 10;
+        float segmentSize = 1.25f;
+        float segmentGap = 2.25f;
+        // Starts with the fully stretched bell just below the tube floor: -21 - 4 = -25.
+        float startY = -21f - bellHeightEnd / 2f;
+        float pulseDuration = 0.5f;
+        float tubeAngle = Levels.randomAngle;
+        for (int i = 0; i < jellyfishCount; i++){
+            z += ((i == 0)?0:50);
+
+            var container = CreateContainer();
+            var entityRepresenting = CreateEllipsoid(bellWidth, bellWidth, bellWidth);
+            container.AddChild(entityRepresenting);
+            entityRepresenting.xScale = bellWidth;
+            entityRepresenting.xScaleEnd = bellWidthEnd;
+            entityRepresenting.xScaleDuration = pulseDuration;
+            entityRepresenting.xScaleRepeatMode = RepeatMode.pingPong;
+            entityRepresenting.xScaleCurve = EaseOutQuad;
+            entityRepresenting.yScale = bellHeight;
+            entityRepresenting.yScaleEnd = bellHeightEnd;
+            entityRepresenting.yScaleDuration = pulseDuration;
+            entityRepresenting.yScaleRepeatMode = RepeatMode.pingPong;
+            entityRepresenting.yScaleCurve = EaseOutQuad;
+            for (int j = 0; j < tentacleCount; j++){
+                var container2 = CreateContainer();
+                container2.yRotation = (float)j * (360f / (float)tentacleCount);
+                for (int k = 0; k < tentacleSegments; k++){
+                    // This runs once per segment, so the same tentacle container is added to the
+                    // bell container ten times.
+                    container.AddChild(container2);
+                    var entityRepresenting2 = CreateSphere(segmentSize);
+                    container2.AddChild(entityRepresenting2);
+                    entityRepresenting2.yPosition = -segmentGap - (segmentSize + segmentGap) * (float)k;
+                    entityRepresenting2.xPosition = bellWidth / 2f - 2f;
+                    // Tentacles follow the bell's width pulse, 2 units in from its rim.
+                    entityRepresenting2.xPositionEnd = bellWidthEnd / 2f - 2f;
+                    entityRepresenting2.xPositionDuration = pulseDuration;
+                    entityRepresenting2.xPositionRepeatMode = RepeatMode.pingPong;
+                    entityRepresenting2.xPositionCurve = EaseInOutQuad;
+                    entityRepresenting2.animationDistance = entityRepresenting2.animationDistance - 16 * k;
+                    if (k < tentacleSegments - 1){
+                        // Only each tentacle's tip segment keeps its collider.
+                        entityRepresenting2.colliderType = ColliderType.none;
+                    }
+                }
+            }
+            container.xPosition = 1f;
+            container.yPosition = startY;
+            container.yPositionEnd = container.yPosition + 50f;
+            container.yPositionDuration = 4f;
+            container.yPositionRepeatMode = RepeatMode.triggeredOnce;
+            container.animationDistance = 330f;
+            container.tubeAngle = tubeAngle;
+            // Each jellyfish sits 60 to 299 degrees round from the last, so consecutive ones never
+            // line up.
+            tubeAngle += (float)UnityEngine.Random.Range(60, 300);
+        }
+    }
+
+    public static void HalfCylinderGatesLevel(){
+        int gateCount = 3;
+        int ringCount = 4;
+        float gap = 2.5f;
+        // (40 - 12.5) / 4 = 6.875, giving four bands with five 2.5-unit gaps.
+        float ringHeight = (40f - gap * (float)(ringCount + 1)) / (float)ringCount;
+        for(int i = 0; i < gateCount; i++){
+            z += ((i == 0)?0:250);
+            Levels.tubeAngle = 0f;
+
+            var container = CreateContainer();
+            container.yRotationEnd = -360f;
+            container.yRotationDuration = 5f;
+            container.animationDistance = UnityEngine.Random.Range(0f, 500f);
+            for (int j = 0; j < ringCount; j++){
+                var entityRepresenting = CreateRing(180f, 20f, 1f, ringHeight);
+                container.AddChild(entityRepresenting);
+                entityRepresenting.shadingType = ShadingType.directional;
+                entityRepresenting.shadowType = ShadowType.directional;
+                entityRepresenting.xRotation = 90f;
+                // Each band is rotated a further 90°, so the half-rings face different ways as the
+                // gate spins.
+                entityRepresenting.zRotation = 360f / (float)ringCount * (float)j;
+                entityRepresenting.yPosition = 20f - gap - ringHeight / 2f - (gap + ringHeight) * (float)j;
+            }
+        }
+        z += 20f;
+    }
+
+    public static void HypnotizeSpiralsLevel(){
+        int spiralCount = 6;
+        int armCount = 4;
+        int stepCount = 25;
+        float innerY = -3f;
+        float ballRadius = 0.75f;
+
+        for(int i = 0; i < spiralCount; i++){
+            // Spirals come in pairs. The second of a pair follows 15 units behind and spins the
+            // opposite way.
+            z += ((i == 0)?0:((i%2 == 0)?160:15));
+            int dir = ((i % 2 == 0) ? 1 : -1);
+            
+            var container = CreateContainer();
+            container.tubeAngle = Levels.randomAngle;
+            container.tubeAngleEnd = container.tubeAngle-360f * dir;
+            // Later spirals spin faster: 12 s for the first, down to 7 s for the sixth.
+            container.tubeAngleDuration = 12f-i;
+
+            
+            for (int j = 0; j < stepCount; j++){
+                float t = (float)j / ((float)stepCount - 1f);
+                if(dir == -1){
+                    // Reverses the ramp so reverse-spinning spirals run from the inner end out to
+                    // the wall.
+                    t = 1f-t;
+                }
+                float yPosition = Mathf.Lerp(-20f + ballRadius, innerY, (t));
+
+                for(int k = 0; k < armCount; k++){
+                    var entityRepresenting = CreateSphere(ballRadius * 2f);
+                    container.AddChild(entityRepresenting);
+                    // Keeps the ball at the current z, since the container itself was placed at an
+                    // earlier z.
+                    entityRepresenting.zPosition = z - container.zPosition;
+                    entityRepresenting.yPosition = yPosition;
+
+                    // Balls whose lower edge is above -15, that is well off the wall, are
+                    // decorative and have no collider.
+                    if(yPosition - ballRadius > -15f) {
+                        entityRepresenting.colliderType = ColliderType.none;
+                    }
+
+                    // Steps the global placement angle by 90° per arm, so after four arms it is
+                    // back where it started.
+                    tubeAngle += 360f / (float)armCount * dir;
+                }
+                // Each step twists the arms 4° and advances 1 unit, tracing the spiral over 25
+                // steps.
+                tubeAngle -= 4;
+                z += 1f;
+            }
+        }
+    }
+}
