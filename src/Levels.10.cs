@@ -771,6 +771,35 @@ public partial class Levels {
     static public float randomRotation { get { return randomBool ? 360 : -360; } }
     static public void RandomizeTubeAngle() { tubeAngle = randomAngle; }
     
+    #region Easing Curves
+    
+    /// <summary>
+    /// Each curve maps 0..1 onto 0..1, from 0 at 0 to 1 at 1.
+    /// </summary>
+    public static float Linear(float t) { return t; }
+    public static float EaseInQuad(float t) { return t*t; }
+    public static float EaseOutQuad(float t) { return t*(2-t); }
+    public static float EaseInOutQuad(float t) { return t < 0.5f ? 2*t*t : -1+(4-2*t)*t; }
+    public static float EaseOutInQuad(float t) { return t < 0.5f ? EaseOutQuad(2*t)/2 : 0.5f + EaseInQuad(2*t-1)/2; }
+    public static float EaseInCubic(float t) { return t*t*t; }
+    public static float EaseOutCubic(float t) { return 1 + Mathf.Pow(t-1, 3); }
+    public static float EaseInOutCubic(float t) { return t < 0.5f ? 4*t*t*t : 1 + 4*Mathf.Pow(t-1, 3); }
+    public static float EaseOutQuart(float t) { return 1 - Mathf.Pow(t-1, 4); }
+    public static float EaseInOutQuart(float t) { return t < 0.5f ? 8*Mathf.Pow(t, 4) : 1 - 8*Mathf.Pow(t-1, 4); }
+    public static float EaseInQuint(float t) { return Mathf.Pow(t, 5); }
+    public static float EaseInSin(float t) { return 1 - Mathf.Cos(t*Mathf.PI/2); }
+    public static float EaseInOutSin(float t) { return (1 - Mathf.Cos(t*Mathf.PI))/2; }
+    public static float EaseInExpo(float t) { return t == 0 ? 0 : Mathf.Pow(2, 10*(t-1)); }
+    public static float EaseOutExpo(float t) { return t == 1 ? 1 : 1 - Mathf.Pow(2, -10*t); }
+    public static float EaseInOutExpo(float t) {
+      if (t == 0 || t == 1)
+        return t;
+      return t < 0.5f ? Mathf.Pow(2, 20*t-10)/2 : (2 - Mathf.Pow(2, 10-20*t))/2;
+    }
+    public static float EaseInCirc(float t) { return 1 - Mathf.Sqrt(1 - t*t); }
+    
+    #endregion
+    
     #region Primitive Creation Helpers
     
     /// <summary>
@@ -907,6 +936,37 @@ public partial class Levels {
       cylinderPillar.yScale = yScale;
       cylinderPillar.zScale = zScale;
       return cylinderPillar;
+    }
+    
+    /// <summary>
+    /// numberOfSlats is set before the mesh type, since the ring's mesh is built from it.
+    /// </summary>
+    public static TubeObject CreateRing(float arc, float top, float bottom, float zScale, int numberOfSlats = 60) {
+      TubeObject ring = TubeObject.GetInstance();
+      ring.numberOfSlats = numberOfSlats;
+      ring.meshType = MeshType.ring;
+      ring.colliderType = ColliderType.ring;
+      ring.shadingType = ShadingType.directional;
+      ring.shadowType = ShadowType.directional;
+
+      ring.zPosition = z;
+      ring.tubeAngle = tubeAngle;
+      ring.zScale = zScale;
+      ring.SetArcTopBottom(arc, top, bottom);
+      return ring;
+    }
+    
+    /// <summary>
+    /// The segments are spaced evenly round the tube inside one container.
+    /// </summary>
+    public static TubeObject CreateSegmentedRing(int numberOfSegments, float segmentArc, float top = 5, float bottom = 0, float zScale = 10) {
+      TubeObject container = CreateContainer();
+      for (int i = 0; i < numberOfSegments; i++) {
+        TubeObject ring = CreateRing(segmentArc, top, bottom, zScale);
+        container.AddChild(ring);
+        ring.tubeAngle = i * (360f/numberOfSegments);
+      }
+      return container;
     }
     
     /// <summary>

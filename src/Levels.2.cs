@@ -439,7 +439,7 @@ public partial class Levels
             pulseContainer.animationDistance = UnityEngine.Random.Range(-10000, 10000);
 
             TubeObject sphere = CreateSphere(cableOffset * 2);
-            sphere.meshType = MeshType.sphereDense;
+            sphere.meshType = MeshType.highDensitySphere;
             pulseContainer.AddChild(sphere);
             sphere.shadingType = ShadingType.radial;
 

@@ -901,3 +901,55 @@ public class TubeObject : MonoBehaviour
 
   public static TubeObject tubeObjectPrefab;
 }
+
+public enum MeshType
+{
+  none,
+  sphere,
+  highDensitySphere,
+  cube,
+  cubePillar,
+  pyramid,
+  pyramidPillar,
+  cylinder,
+  cylinderPillar,
+  gem,
+  // Last, since any type past the end of meshes builds a ring.
+  ring
+}
+
+public enum ColliderType
+{
+  none,
+  sphere,
+  ellipsoid,
+  cube,
+  pyramid,
+  cylinder,
+  gem,
+  ring
+}
+
+public enum ShadingType
+{
+  none,
+  directional,
+  radial,
+  gem
+}
+
+public enum ShadowType
+{
+  none,
+  directional,
+  radial
+}
+
+public enum RepeatMode
+{
+  loop,
+  pingPong,
+  triggeredOnce,
+  triggeredLoop,
+  triggeredPingPong
+}
