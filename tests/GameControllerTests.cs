@@ -7,8 +7,7 @@ public class GameControllerTests
   public void SteeringThroughLevel1EarnsThreeStarsAndOpensLevel2()
   {
     Scene.Load();
-    Program.Click("1");
-    Program.Run(0.5f);
+    Scene.Play("1");
     Assert.Equal(2, Scene.Get<Transform>("LevelObjects").childCount);
     Scene.SteerThroughLevel1();
 
@@ -46,18 +45,24 @@ public class GameControllerTests
   }
 
   [Fact]
-  public void StarsFollowTheDeathsAndAreNeverLowered()
+  public void StarsAreThreeLessTheDeathsAtLeastOneAndNeverLowered()
   {
     Scene.Load();
-    Program.Click("1");
-    Program.Run(3.8f + 1.3f);
+    Scene.Play("1");
+    for (int death = 0; death < 3; ++death)
+      Scene.DieAtTheFirstRing();
+    Scene.SteerThroughLevel1();
+    Assert.Equal(1, Settings.GetStarsForLevel(Scene.Name(0)));
+
+    Scene.Play("1");
+    Scene.DieAtTheFirstRing();
     Scene.SteerThroughLevel1();
     Assert.Equal(2, Settings.GetStarsForLevel(Scene.Name(0)));
     Assert.Equal("15", Scene.Text("Gems"));
 
-    Program.Click("1");
-    Program.Run(3.8f + 1.3f);
-    Program.Run(3.6f + 1.3f);
+    Scene.Play("1");
+    Scene.DieAtTheFirstRing();
+    Scene.DieAtTheFirstRing();
     Scene.SteerThroughLevel1();
     Assert.Equal(2, Settings.GetStarsForLevel(Scene.Name(0)));
     Assert.Equal(2, Scene.Level(1).achievedStars);

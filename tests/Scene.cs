@@ -46,12 +46,26 @@ static class Scene
     return Level(number).GetComponent<UnityEngine.UI.Button>().interactable;
   }
 
-  // From a level start: up through the first ring's gap, back down through the second's, then on
+  // Clicks a level and waits until it has just started.
+  public static void Play(string number)
+  {
+    Program.Click(number);
+    Program.Run(0.35f);
+  }
+
+  // From level 1's start: left on the floor, the ball dies at the first ring, and the level starts
+  // again.
+  public static void DieAtTheFirstRing()
+  {
+    Program.Run(4.65f);
+  }
+
+  // From level 1's start: up through the first ring's gap, back down through the second's, then on
   // until the menu has shown every new star.
   public static void SteerThroughLevel1()
   {
     Program.Drag(360f, 1f);
-    Program.Run(2.3f);
+    Program.Run(2.65f);
     Program.Drag(-360f, 0.5f);
     Program.Run(6f);
   }

@@ -15,8 +15,6 @@ namespace UnityEngine
 
     public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
     public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-
-    public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
   }
 
   public struct Vector3
@@ -75,7 +73,6 @@ namespace UnityEngine
     public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
     public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
     public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-    public static Vector3 operator *(float d, Vector3 a) { return a * d; }
     public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
     // Unity compares vectors with a tolerance.
     public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
@@ -102,7 +99,6 @@ namespace UnityEngine
     {
       return Axis(y, 0f, 1f, 0f) * Axis(x, 1f, 0f, 0f) * Axis(z, 0f, 0f, 1f);
     }
-    public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
     static Quaternion Axis(float degrees, float ax, float ay, float az)
     {

@@ -23,7 +23,6 @@ namespace UnityEngine
       return ReferenceEquals(a, b);
     }
     public static bool operator !=(Object a, Object b) { return !(a == b); }
-    public static implicit operator bool(Object o) { return !IsNull(o); }
     public override bool Equals(object other) { return ReferenceEquals(this, other); }
     public override int GetHashCode() { return base.GetHashCode(); }
 

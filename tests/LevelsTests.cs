@@ -1,0 +1,46 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class LevelsTests
+{
+  [Fact]
+  public void EveryLevelPlacesItsObjectsAndAnimatesToItsFinishLine()
+  {
+    Scene.Load();
+    Assert.Equal(177, Levels.masterLevelList.Select(level => level.Method.Name).Distinct().Count());
+    foreach (System.Action level in Levels.masterLevelList)
+    {
+      Levels.z = 300f;
+      Levels.tubeAngle = 0f;
+      level();
+      Assert.True(TubeObject.activeTubeObjects.Count > 0, level.Method.Name + " placed nothing");
+      for (float distance = 0f; distance <= Levels.z + 100f; distance += 25f)
+      {
+        foreach (TubeObject tubeObject in Scene.TopLevelTubeObjects())
+          tubeObject.AnimateParameters(0f, -distance);
+        foreach (TubeObject tubeObject in TubeObject.activeTubeObjects.Where(t => t.isColliding != null))
+          tubeObject.isColliding();
+      }
+      foreach (TubeObject tubeObject in Scene.TopLevelTubeObjects())
+        TubeObject.RecycleInstance(tubeObject);
+    }
+  }
+
+  [Fact]
+  public void EachEasingCurveRunsFrom0To1AndAnInOutCurveIsHalfwayAtHalfTime()
+  {
+    MethodInfo[] curves = typeof(Levels).GetMethods(BindingFlags.Public | BindingFlags.Static)
+      .Where(method => method.ReturnType == typeof(float) && method.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(float) }))
+      .ToArray();
+    Assert.Equal(17, curves.Length);
+    foreach (MethodInfo curve in curves)
+    {
+      Assert.Equal(0f, (float)curve.Invoke(null, new object[] { 0f }), 4);
+      Assert.Equal(1f, (float)curve.Invoke(null, new object[] { 1f }), 4);
+      if (curve.Name.Contains("InOut") || curve.Name.Contains("OutIn") || curve.Name == "Linear")
+        Assert.Equal(0.5f, (float)curve.Invoke(null, new object[] { 0.5f }), 4);
+    }
+  }
+}
