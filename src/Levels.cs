@@ -10,7 +10,7 @@ public partial class Levels
 	public static float tubeAngle;
 	public static float gameSpeed;
 	public static float tubeRadius = 20f;
-	public static float difficultyFactor = 1f;
+	public static float difficultyFactor;
 	public static int intraLevelZSpacingIncrement;
 
 	/// <summary>

@@ -9,6 +9,9 @@ public class LevelsTests
   public void EveryLevelPlacesItsObjectsAndAnimatesToItsFinishLine()
   {
     Scene.Load();
+    Levels.gameSpeed = 100f;
+    Levels.difficultyFactor = 1f;
+    Levels.intraLevelZSpacingIncrement = 0;
     Assert.Equal(177, Levels.masterLevelList.Select(level => level.Method.Name).Distinct().Count());
     foreach (System.Action level in Levels.masterLevelList)
     {

@@ -59,10 +59,10 @@ namespace UnityEngine
     static GameObject CreateCopies(GameObject original, Transform parent, Dictionary<object, object> map)
     {
       var copy = new GameObject(original.name, original.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
-      copy.activeSelf = original.activeSelf;
+      copy._activeSelf = original._activeSelf;
       map[original] = copy;
       map[original.transform] = copy.transform;
-      copy.transform.parentTransform = parent;
+      copy.transform._parent = parent;
       if (parent != null)
         parent.children.Add(copy.transform);
       copy.transform.localPosition = original.transform.localPosition;
@@ -74,7 +74,7 @@ namespace UnityEngine
         var added = (Component)Activator.CreateInstance(component.GetType(), true);
         copy.Attach(added);
         if (component is Behaviour behaviour)
-          ((Behaviour)added).enabledSelf = behaviour.enabledSelf;
+          ((Behaviour)added)._enabled = behaviour._enabled;
         map[component] = added;
       }
       foreach (Transform child in original.transform.children)
@@ -116,7 +116,7 @@ namespace UnityEngine
   public class GameObject : Object
   {
     internal readonly List<Component> components = new List<Component>();
-    internal bool activeSelf_ = true;
+    internal bool _activeSelf = true;
 
     public GameObject() : this("New Game Object") { }
 
@@ -132,10 +132,10 @@ namespace UnityEngine
     public Transform transform { get { return (Transform)components[0]; } }
     public GameObject gameObject { get { return this; } }
 
-    public bool activeSelf { get { return activeSelf_; } internal set { activeSelf_ = value; } }
+    public bool activeSelf { get { return _activeSelf; } }
     public bool activeInHierarchy
     {
-      get { return activeSelf_ && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+      get { return _activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
     }
 
     internal void Attach(Component component)
@@ -159,10 +159,10 @@ namespace UnityEngine
 
     public void SetActive(bool value)
     {
-      if (activeSelf_ == value)
+      if (_activeSelf == value)
         return;
       bool wasActive = activeInHierarchy;
-      activeSelf_ = value;
+      _activeSelf = value;
       if (!wasActive && activeInHierarchy)
         Activate();
     }
@@ -216,26 +216,26 @@ namespace UnityEngine
 
   public class Behaviour : Component
   {
-    internal bool enabledSelf = true;
+    internal bool _enabled = true;
 
     public bool enabled
     {
-      get { return enabledSelf; }
+      get { return _enabled; }
       set
       {
-        if (enabledSelf == value)
+        if (_enabled == value)
           return;
-        enabledSelf = value;
+        _enabled = value;
         if (value && gameObject.activeInHierarchy)
           OnEnableInternal();
       }
     }
 
-    internal bool isActiveAndEnabled { get { return enabledSelf && !destroyed && gameObject.activeInHierarchy; } }
+    internal bool isActiveAndEnabled { get { return _enabled && !destroyed && gameObject.activeInHierarchy; } }
 
     internal override void OnBecameActive()
     {
-      if (enabledSelf)
+      if (_enabled)
         OnEnableInternal();
     }
 
@@ -255,7 +255,7 @@ namespace UnityEngine
       var key = (GetType(), message);
       if (!messages.TryGetValue(key, out MethodInfo method))
         messages[key] = method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-      method?.Invoke(this, null);
+      method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
     }
 
     internal override void OnBecameActive()
@@ -278,7 +278,7 @@ namespace UnityEngine
 
   public class Transform : Component
   {
-    internal Transform parentTransform;
+    internal Transform _parent;
     internal readonly List<Transform> children = new List<Transform>();
 
     public Vector3 localPosition = Vector3.zero;
@@ -290,7 +290,7 @@ namespace UnityEngine
 
     public Transform parent
     {
-      get { return parentTransform; }
+      get { return _parent; }
       set { SetParent(value, true); }
     }
 
@@ -300,9 +300,9 @@ namespace UnityEngine
       Quaternion rotation = this.rotation;
       Vector3 scale = lossyScale;
       bool wasActive = gameObject.activeInHierarchy;
-      if (parentTransform != null)
-        parentTransform.children.Remove(this);
-      parentTransform = parent;
+      if (_parent != null)
+        _parent.children.Remove(this);
+      _parent = parent;
       if (parent != null)
         parent.children.Add(this);
       if (worldPositionStays)
@@ -318,30 +318,30 @@ namespace UnityEngine
 
     public Vector3 position
     {
-      get { return parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition); }
-      set { localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
+      get { return _parent == null ? localPosition : _parent.TransformPoint(localPosition); }
+      set { localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
     }
 
     public Quaternion rotation
     {
-      get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
+      get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
     }
 
     Vector3 lossyScale
     {
-      get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
+      get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
     }
 
     public Vector3 TransformPoint(Vector3 point)
     {
       point = localPosition + localRotation * Vector3.Scale(localScale, point);
-      return parentTransform == null ? point : parentTransform.TransformPoint(point);
+      return _parent == null ? point : _parent.TransformPoint(point);
     }
 
     public Vector3 InverseTransformPoint(Vector3 point)
     {
-      if (parentTransform != null)
-        point = parentTransform.InverseTransformPoint(point);
+      if (_parent != null)
+        point = _parent.InverseTransformPoint(point);
       point = Quaternion.Inverse(localRotation) * (point - localPosition);
       return new Vector3(point.x / localScale.x, point.y / localScale.y, point.z / localScale.z);
     }
