@@ -89,7 +89,7 @@ public static class MainScene
 
   private static Material CreateMaterial(string name)
   {
-    return new Material(Shader.Find(name)) { name = name };
+    return new Material(Shader.Find(name));
   }
 
   private static AudioSource CreateSound(string name, Transform parent)

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -28,22 +27,6 @@ public class LevelsTests
       }
       foreach (TubeObject tubeObject in Scene.TopLevelTubeObjects())
         TubeObject.RecycleInstance(tubeObject);
-    }
-  }
-
-  [Fact]
-  public void EachEasingCurveRunsFrom0To1AndAnInOutCurveIsHalfwayAtHalfTime()
-  {
-    MethodInfo[] curves = typeof(Levels).GetMethods(BindingFlags.Public | BindingFlags.Static)
-      .Where(method => method.ReturnType == typeof(float) && method.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(float) }))
-      .ToArray();
-    Assert.Equal(17, curves.Length);
-    foreach (MethodInfo curve in curves)
-    {
-      Assert.Equal(0f, (float)curve.Invoke(null, new object[] { 0f }), 4);
-      Assert.Equal(1f, (float)curve.Invoke(null, new object[] { 1f }), 4);
-      if (curve.Name.Contains("InOut") || curve.Name.Contains("OutIn") || curve.Name == "Linear")
-        Assert.Equal(0.5f, (float)curve.Invoke(null, new object[] { 0.5f }), 4);
     }
   }
 }

@@ -109,8 +109,6 @@ namespace UnityEngine
       }
       return value;
     }
-
-    public override string ToString() { return name; }
   }
 
   public class GameObject : Object
