@@ -273,8 +273,9 @@ public partial class Levels
             }
             TubeObject bigRing = CreateSphere(bigRadius * 2);
             bigRing.yPosition = -40 + chainRadius * chainSize + bigRadius;
-            // The big sphere ends at 16, so its lower part overlaps the top of the chain.
-            bigRing.yPositionEnd = 20 - bigRadius / 2;
+            // The big sphere ends at 12, against the wall, so its lower part overlaps the top of the
+            // chain.
+            bigRing.yPositionEnd = 20 - bigRadius;
             bigRing.yPositionDuration = travelTime;
             bigRing.yPositionRepeatMode = RepeatMode.triggeredPingPong;
             bigRing.yPositionCurve = curve;

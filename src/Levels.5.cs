@@ -166,9 +166,7 @@ public partial class Levels{
         int rowCount = 10;
         int cubeCount = 4;
         float cubeSize = 3f;
-        // This is integer division: 34 / 3 is 11, not 11.33. The cubes therefore sit at x = -17,
-        // -6, 5, 16, and the row is not centred.
-        float cubeSpacing = 34 / (cubeCount - 1);
+        float cubeSpacing = 34f / (cubeCount - 1);
         float tubeAngle = Levels.randomAngle;
         int direction = 1;
         int animationDistance = 0;

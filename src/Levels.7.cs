@@ -748,7 +748,7 @@ public partial class Levels
                 rib.yPositionEnd = stepWidth * (r - 1);
                 rib.yPositionDuration = ribGap;
                 rib.yPositionRepeatMode = RepeatMode.pingPong;
-                rib.xPositionCurve = EaseInOutQuad;
+                rib.yPositionCurve = EaseInOutQuad;
                 rib.animationDistance = animationDistanceOffset;
 
                 container.AddChild(rib);
@@ -1069,8 +1069,7 @@ public partial class Levels
                 pachWinko.yScaleEnd = pachWinkoScale;
                 pachWinko.yScaleDuration = 0.2f;
                 pachWinko.yScaleRepeatMode = RepeatMode.triggeredOnce;
-                // This curve is set on y position, while the animation here is on y scale.
-                pachWinko.yPositionCurve = EaseOutQuad;
+                pachWinko.yScaleCurve = EaseOutQuad;
                 pachWinko.animationDistance = 100;
             }
         }

@@ -522,8 +522,10 @@ public partial class Levels {
         float spacing = 10f;
         float increment = 5f;
         for (int j = 0; j < numberOfRingSeries; j++) {
-            float tubeAngleIncrement = increment * -1;
-            // Adds 2 degrees of extra turn: with increment 5 each step is -7 degrees.
+            increment = increment * -1;
+            float tubeAngleIncrement = increment;
+            // Adds 2 degrees of extra turn: each step is 7 degrees, the other way from the last
+            // series.
             tubeAngleIncrement = tubeAngleIncrement < 0 ? tubeAngleIncrement - 2 : tubeAngleIncrement + 2;
             for (int i = 0; i < numberOfRings; i++) {
                 z += spacing + 1f;
