@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,15 +21,15 @@ public class ChallengeMenu : MonoBehaviour
 
   public bool attentionBounceEnabled {
     get {
-      if (this.challengeButtons.Count > 0 && (UnityEngine.Object) this.challengeButtons[0].attentionBounceAnimator != (UnityEngine.Object) null)
-        return ((Behaviour) this.challengeButtons[0].attentionBounceAnimator).enabled;
+      if (this.challengeButtons.Count > 0 && this.challengeButtons[0].attentionBounceAnimator != null)
+        return this.challengeButtons[0].attentionBounceAnimator.enabled;
       return false;
     }
     set {
-      if (this.challengeButtons.Count <= 0 || !((UnityEngine.Object) this.challengeButtons[0].attentionBounceAnimator != (UnityEngine.Object) null))
+      if (this.challengeButtons.Count <= 0 || this.challengeButtons[0].attentionBounceAnimator == null)
         return;
-      ((Behaviour) this.challengeButtons[0].attentionBounceAnimator).enabled = value;
-      ((Component) this.challengeButtons[0].attentionBounceAnimator).gameObject.transform.localScale = Vector3.one;
+      this.challengeButtons[0].attentionBounceAnimator.enabled = value;
+      this.challengeButtons[0].attentionBounceAnimator.transform.localScale = Vector3.one;
     }
   }
 
@@ -42,15 +41,15 @@ public class ChallengeMenu : MonoBehaviour
 
   public void SetUp()
   {
-    GameObject gameObject = (GameObject) null;
+    GameObject page = null;
     for (int index = 0; index < Levels.masterLevelList.Length; ++index)
     {
       // A new grid page of 4 columns is started every 8 levels, so each page holds two rows.
       if (index % 8 == 0)
       {
-        gameObject = new GameObject();
-        gameObject.transform.SetParent((Transform) this.content, false);
-        GridLayoutGroup gridLayoutGroup = gameObject.gameObject.AddComponent<GridLayoutGroup>();
+        page = new GameObject();
+        page.transform.SetParent(this.content, false);
+        GridLayoutGroup gridLayoutGroup = page.AddComponent<GridLayoutGroup>();
         gridLayoutGroup.cellSize = new Vector2(50f, 50f);
         gridLayoutGroup.constraint = GridLayoutGroup.Constraint.FixedColumnCount;
         gridLayoutGroup.constraintCount = 4;
@@ -60,11 +59,11 @@ public class ChallengeMenu : MonoBehaviour
       }
       // Only the first level uses the attention prefab, and the attentionBounceEnabled property
       // reads button 0 for that reason.
-      ChallengeButton challengeButton = UnityEngine.Object.Instantiate<ChallengeButton>(index == 0 ? this.challengeButtonAttentionPrefab : this.challengeButtonPrefab);
+      ChallengeButton challengeButton = Instantiate(index == 0 ? this.challengeButtonAttentionPrefab : this.challengeButtonPrefab);
       this.challengeButtons.Add(challengeButton);
-      ((Component) challengeButton).transform.SetParent(gameObject.transform, false);
+      challengeButton.transform.SetParent(page.transform, false);
       challengeButton.levelNumberText.text = (index + 1).ToString();
-      challengeButton.pressedAction = new Action<ChallengeButton>(this.ChallengeButtonPressed);
+      challengeButton.pressedAction = this.ChallengeButtonPressed;
     }
     this.UpdateUI();
   }
@@ -79,32 +78,32 @@ public class ChallengeMenu : MonoBehaviour
         Settings.SetStarsForLevel(name, -1);
     }
     // Index of the last level with at least one star, or -1 if none has any.
-    int num1 = -1;
+    int lastStarredIndex = -1;
     for (int index = 0; index < Levels.masterLevelList.Length; ++index)
     {
       if (Settings.GetStarsForLevel(Levels.masterLevelList[index].Method.Name) > 0)
-        num1 = index;
+        lastStarredIndex = index;
     }
-    int num2 = 0;
+    int unlockedCount = 0;
     // Every level before the furthest starred one gets unlocked, so a skipped level can still be
     // played.
-    for (int index = 0; index < num1; ++index)
+    for (int index = 0; index < lastStarredIndex; ++index)
     {
       string name = Levels.masterLevelList[index].Method.Name;
       if (Settings.GetStarsForLevel(name) == -1)
       {
         Settings.SetStarsForLevel(name, 0);
-        ++num2;
+        ++unlockedCount;
       }
     }
     // With no starred level at all, this makes index 0 the one to unlock, so the first level is
     // always open.
-    ++num1;
+    ++lastStarredIndex;
     // The next level after the furthest starred one opens only when no earlier gap was filled
     // above, so at most one new kind of unlock happens per pass.
-    if (num2 != 0 || num1 >= Levels.masterLevelList.Length)
+    if (unlockedCount != 0 || lastStarredIndex >= Levels.masterLevelList.Length)
       return;
-    Settings.SetStarsForLevel(Levels.masterLevelList[num1].Method.Name, 0);
+    Settings.SetStarsForLevel(Levels.masterLevelList[lastStarredIndex].Method.Name, 0);
   }
 
   public void UpdateUI()
@@ -138,12 +137,12 @@ public class ChallengeMenu : MonoBehaviour
     this.gameController.gameCanvas.invisibleTouchBlocker.SetActive(true);
     // The first star appears after 0.3 s and each further one 1.15 s later; going from 0 to 3
     // stars fires at 0.3, 1.45 and 2.6 s.
-    float num1 = 0.3f;
+    float delay = 0.3f;
     for (int index = achievedStars + 1; index <= starsForLevel; ++index)
     {
       // A copy of the loop variable is taken so each delayed lambda keeps its own star number.
       int starIndex = index;
-      this.gameController.Delay(num1, (Action) (() =>
+      this.gameController.Delay(delay, () =>
       {
         challengeButton.achievedStars = starIndex;
         this.UpdateStarCounts();
@@ -152,47 +151,47 @@ public class ChallengeMenu : MonoBehaviour
         this.bounceAnimator.Play("ChallengeMenuBounce");
         // gemAwards and challengeStarAudioSources are indexed by star number minus one, so each
         // needs at least three entries.
-        this.gameController.gameCanvas.AwardGems(this.gemAwards[starIndex - 1], 3f, ((Component) this.gameController.gameCanvas).transform.TransformPoint(Vector3.zero), this.gameController.challengeStarAudioSources[starIndex - 1], null);
-      }));
-      num1 += 1.15f;
+        this.gameController.gameCanvas.AwardGems(this.gemAwards[starIndex - 1], 3f, this.gameController.gameCanvas.transform.TransformPoint(Vector3.zero), this.gameController.challengeStarAudioSources[starIndex - 1], null);
+      });
+      delay += 1.15f;
     }
     // The search stops at the first locked level; an unlocked but unplayed level met first means
     // nothing new opened.
     int levelIndex = -1;
     for (int index = 0; index < this.challengeButtons.Count; ++index)
     {
-      int starsForLevel1 = Settings.GetStarsForLevel(Levels.masterLevelList[index].Method.Name);
-      if (starsForLevel1 == -1)
+      int stars = Settings.GetStarsForLevel(Levels.masterLevelList[index].Method.Name);
+      if (stars == -1)
       {
         levelIndex = index;
         break;
       }
-      if (starsForLevel1 == 0)
+      if (stars == 0)
         break;
     }
     if (levelIndex >= 0)
     {
-      num1 += 0.15f;
-      this.gameController.Delay(num1, (Action) (() =>
+      delay += 0.15f;
+      this.gameController.Delay(delay, () =>
       {
         this.challengeButtons[levelIndex].achievedStars = 0;
         this.gameController.buttonUnlockedAudioSource.Play();
-        this.bounceTransform = ((Component) this.challengeButtons[levelIndex]).transform;
+        this.bounceTransform = this.challengeButtons[levelIndex].transform;
         this.bounceScale = 1.1f;
         this.bounceAnimator.Play("ChallengeMenuBounce");
-      }));
-      num1 += 0.5f;
+      });
+      delay += 0.5f;
     }
-    this.gameController.Delay(num1, (Action) (() => this.gameController.gameCanvas.invisibleTouchBlocker.SetActive(false)));
+    this.gameController.Delay(delay, () => this.gameController.gameCanvas.invisibleTouchBlocker.SetActive(false));
   }
 
   public void Update()
   {
-    if (!((UnityEngine.Object) this.bounceTransform != (UnityEngine.Object) null))
+    if (this.bounceTransform == null)
       return;
     // t is driven by the bounce animation; LerpUnclamped lets it overshoot past bounceScale.
-    float num = Mathf.LerpUnclamped(1f, this.bounceScale, this.t);
-    this.bounceTransform.localScale = new Vector3(num, num, 1f);
+    float scale = Mathf.LerpUnclamped(1f, this.bounceScale, this.t);
+    this.bounceTransform.localScale = new Vector3(scale, scale, 1f);
   }
 
   public void ChallengeButtonPressed(ChallengeButton challengeButton)

@@ -11,18 +11,18 @@ public class DeathBall : MonoBehaviour
     {
       // Reading Renderer.material makes a copy for this renderer, so setting colours leaves the
       // shared asset untouched.
-      if ((Object) this._ballMaterial == (Object) null)
-        this._ballMaterial = ((Renderer) this.GetComponent<MeshRenderer>()).material;
+      if (this._ballMaterial == null)
+        this._ballMaterial = this.GetComponent<MeshRenderer>().material;
       return this._ballMaterial;
     }
   }
 
   private void OnDestroy()
   {
-    if (!((Object) this._ballMaterial != (Object) null))
+    if (this._ballMaterial == null)
       return;
     // The copied material is not freed along with the object, so it is destroyed here by hand.
-    Object.Destroy((Object) this._ballMaterial);
+    Destroy(this._ballMaterial);
   }
 
   public void SetColors(Color topColor, Color bottomColor)
