@@ -413,33 +413,33 @@ public class TubeObject : MonoBehaviour
     float oldTubeAngle = _tubeAngle;
     _tubeAngle = AdjustedFloat(ballZ, animationTime, _tubeAngleStart, tubeAngleEnd, tubeAngleDuration, tubeAngleRepeatMode, tubeAngleCurve, tubeAngleShakingDistance, tubeAngleShakingAmount);
     bool positionOrRotationChanged = _tubeAngle != oldTubeAngle;
-    float oldXScale = _xScale;
+    float oldScale = _xScale;
     _xScale = AdjustedFloat(ballZ, animationTime, _xScaleStart, xScaleEnd, xScaleDuration, xScaleRepeatMode, xScaleCurve, xScaleShakingDistance, xScaleShakingAmount);
-    bool scaleChanged = _xScale != oldXScale;
-    oldXScale = _yScale;
+    bool scaleChanged = _xScale != oldScale;
+    oldScale = _yScale;
     _yScale = AdjustedFloat(ballZ, animationTime, _yScaleStart, yScaleEnd, yScaleDuration, yScaleRepeatMode, yScaleCurve, yScaleShakingDistance, yScaleShakingAmount);
-    scaleChanged = scaleChanged || _yScale != oldXScale;
-    oldXScale = _zScale;
+    scaleChanged = scaleChanged || _yScale != oldScale;
+    oldScale = _zScale;
     _zScale = AdjustedFloat(ballZ, animationTime, _zScaleStart, zScaleEnd, zScaleDuration, zScaleRepeatMode, zScaleCurve, zScaleShakingDistance, zScaleShakingAmount);
-    scaleChanged = scaleChanged || _zScale != oldXScale;
-    float oldXRotation = _xRotation;
+    scaleChanged = scaleChanged || _zScale != oldScale;
+    float oldRotation = _xRotation;
     _xRotation = AdjustedFloat(ballZ, animationTime, _xRotationStart, xRotationEnd, xRotationDuration, xRotationRepeatMode, xRotationCurve, xRotationShakingDistance, xRotationShakingAmount);
-    bool rotationChanged = _xRotation != oldXRotation;
-    oldXRotation = _yRotation;
+    bool rotationChanged = _xRotation != oldRotation;
+    oldRotation = _yRotation;
     _yRotation = AdjustedFloat(ballZ, animationTime, _yRotationStart, yRotationEnd, yRotationDuration, yRotationRepeatMode, yRotationCurve, yRotationShakingDistance, yRotationShakingAmount);
-    rotationChanged = rotationChanged || _yRotation != oldXRotation;
-    oldXRotation = _zRotation;
+    rotationChanged = rotationChanged || _yRotation != oldRotation;
+    oldRotation = _zRotation;
     _zRotation = AdjustedFloat(ballZ, animationTime, _zRotationStart, zRotationEnd, zRotationDuration, zRotationRepeatMode, zRotationCurve, zRotationShakingDistance, zRotationShakingAmount);
-    rotationChanged = rotationChanged || _zRotation != oldXRotation;
-    float oldXPosition = _xPosition;
+    rotationChanged = rotationChanged || _zRotation != oldRotation;
+    float oldPosition = _xPosition;
     _xPosition = AdjustedFloat(ballZ, animationTime, _xPositionStart, xPositionEnd, xPositionDuration, xPositionRepeatMode, xPositionCurve, xPositionShakingDistance, xPositionShakingAmount);
-    bool positionChanged = _xPosition != oldXPosition;
-    oldXPosition = _yPosition;
+    bool positionChanged = _xPosition != oldPosition;
+    oldPosition = _yPosition;
     _yPosition = AdjustedFloat(ballZ, animationTime, _yPositionStart, yPositionEnd, yPositionDuration, yPositionRepeatMode, yPositionCurve, yPositionShakingDistance, yPositionShakingAmount);
-    positionChanged = positionChanged || _yPosition != oldXPosition;
-    oldXPosition = _zPosition;
+    positionChanged = positionChanged || _yPosition != oldPosition;
+    oldPosition = _zPosition;
     _zPosition = AdjustedFloat(ballZ, animationTime, _zPositionStart, zPositionEnd, zPositionDuration, zPositionRepeatMode, zPositionCurve, zPositionShakingDistance, zPositionShakingAmount);
-    positionChanged = positionChanged || _zPosition != oldXPosition;
+    positionChanged = positionChanged || _zPosition != oldPosition;
 
     // Tube angle feeds both position and rotation, so a change in it needs the combined update.
     // Otherwise only the parts of the transform that changed are rewritten.
@@ -704,16 +704,15 @@ public class TubeObject : MonoBehaviour
   }
   public bool testRingCollision()
   {
-    float w = _arc * Mathf.Deg2Rad * 0.5f;
-    // Here the tube radius is taken as a literal 20, while UpdateRingMesh uses Levels.tubeRadius.
-    float outerRadius = 20f - _bottom;
-    float innerRadius = 20f - _top;
+    float halfArc = _arc * Mathf.Deg2Rad * 0.5f;
+    float outerRadius = Levels.tubeRadius - _bottom;
+    float innerRadius = Levels.tubeRadius - _top;
     Vector3 clampedBallPosition = transform.InverseTransformPoint(ballPosition);
     clampedBallPosition.z = Mathf.Clamp(clampedBallPosition.z, -0.5f, 0.5f);
     float radius = Mathf.Clamp(((Vector2)clampedBallPosition).magnitude, innerRadius, outerRadius);
     // The angle is measured from +y through x, the same sin/cos convention the mesh uses, so
-    // clamping it to ±w limits the ball to the arc that is present.
-    float angle = Mathf.Clamp(Mathf.Atan2(clampedBallPosition.x, clampedBallPosition.y), -w, w);
+    // clamping it to ±halfArc limits the ball to the arc that is present.
+    float angle = Mathf.Clamp(Mathf.Atan2(clampedBallPosition.x, clampedBallPosition.y), -halfArc, halfArc);
     clampedBallPosition.x = Mathf.Sin(angle) * radius;
     clampedBallPosition.y = Mathf.Cos(angle) * radius;
     clampedBallPosition = transform.TransformPoint(clampedBallPosition);
@@ -777,11 +776,11 @@ public class TubeObject : MonoBehaviour
     float innerRadius = Levels.tubeRadius - _top;
     float outerRadius = Levels.tubeRadius - _bottom;
 
-    int rightIndex = (numberOfSlats + 1) * 2;
-    int leftIndex = rightIndex + (numberOfSlats + 1) * 2;
-    int downIndex = leftIndex + (numberOfSlats + 1) * 2;
-    int upIndex = downIndex + (numberOfSlats + 1) * 2;
-    int frontIndex = upIndex + 4;
+    int outerIndex = (numberOfSlats + 1) * 2;
+    int backIndex = outerIndex + (numberOfSlats + 1) * 2;
+    int frontIndex = backIndex + (numberOfSlats + 1) * 2;
+    int startCapIndex = frontIndex + (numberOfSlats + 1) * 2;
+    int endCapIndex = startCapIndex + 4;
     for (int i = 0; i < (numberOfSlats + 1) * 2; i += 2)
     {
       var innerA = new Vector3(Mathf.Sin(angle) * innerRadius, Mathf.Cos(angle) * innerRadius, -0.5f);
@@ -790,47 +789,47 @@ public class TubeObject : MonoBehaviour
       var outerB = outerA + Vector3.forward;
       // The ring is built from sin for x and cos for y, so this unit vector points outward along
       // the radius. Inner faces take its negation.
-      var tangentDir = new Vector3(Mathf.Sin(angle), Mathf.Cos(angle), 0f).normalized;
-      var normal = -tangentDir;
+      var outwardDir = new Vector3(Mathf.Sin(angle), Mathf.Cos(angle), 0f).normalized;
+      var normal = -outwardDir;
 
       vertices[i] = innerA;
       vertices[i + 1] = innerB;
       normals[i] = normal;
       normals[i + 1] = normal;
 
-      vertices[rightIndex + i] = outerA;
-      vertices[rightIndex + i + 1] = outerB;
-      normals[rightIndex + i] = tangentDir;
-      normals[rightIndex + i + 1] = tangentDir;
+      vertices[outerIndex + i] = outerA;
+      vertices[outerIndex + i + 1] = outerB;
+      normals[outerIndex + i] = outwardDir;
+      normals[outerIndex + i + 1] = outwardDir;
 
-      vertices[leftIndex + i] = innerA;
-      vertices[leftIndex + i + 1] = outerA;
-      vertices[downIndex + i] = innerB;
-      vertices[downIndex + i + 1] = outerB;
+      vertices[backIndex + i] = innerA;
+      vertices[backIndex + i + 1] = outerA;
+      vertices[frontIndex + i] = innerB;
+      vertices[frontIndex + i + 1] = outerB;
 
       if (i == 0)
       {
         var direction = Quaternion.Euler(0f, 0f, -90f) * normal;
-        vertices[upIndex] = innerA;
-        vertices[upIndex + 1] = innerB;
-        vertices[upIndex + 2] = outerA;
-        vertices[upIndex + 3] = outerB;
-        normals[upIndex] = direction;
-        normals[upIndex + 1] = direction;
-        normals[upIndex + 2] = direction;
-        normals[upIndex + 3] = direction;
+        vertices[startCapIndex] = innerA;
+        vertices[startCapIndex + 1] = innerB;
+        vertices[startCapIndex + 2] = outerA;
+        vertices[startCapIndex + 3] = outerB;
+        normals[startCapIndex] = direction;
+        normals[startCapIndex + 1] = direction;
+        normals[startCapIndex + 2] = direction;
+        normals[startCapIndex + 3] = direction;
       }
       else if (i == numberOfSlats * 2)
       {
         var direction = Quaternion.Euler(0f, 0f, 90f) * normal;
-        vertices[frontIndex] = innerB;
-        vertices[frontIndex + 1] = innerA;
-        vertices[frontIndex + 2] = outerB;
-        vertices[frontIndex + 3] = outerA;
-        normals[frontIndex] = direction;
-        normals[frontIndex + 1] = direction;
-        normals[frontIndex + 2] = direction;
-        normals[frontIndex + 3] = direction;
+        vertices[endCapIndex] = innerB;
+        vertices[endCapIndex + 1] = innerA;
+        vertices[endCapIndex + 2] = outerB;
+        vertices[endCapIndex + 3] = outerA;
+        normals[endCapIndex] = direction;
+        normals[endCapIndex + 1] = direction;
+        normals[endCapIndex + 2] = direction;
+        normals[endCapIndex + 3] = direction;
       }
       angle += arcPerSlat;
     }
