@@ -4,80 +4,79 @@ using UnityEngine;
 public partial class Levels{
 
     public static void RingDropLevel(){
-        int ValueSegments = 6;
+        int ringCount = 6;
         float baseDistance = 140f;
         float ringScale = 0.25f;
-        float dur1 = 0.4f;
+        float dropDuration = 0.4f;
         float riseDuration = 0.4f;
         float ringAngle = 0f;
         
         tubeAngle = 0f;
-        for(int i = 0; i < ValueSegments; i++){
+        for(int i = 0; i < ringCount; i++){
             // Each new ring after the first sits 120 units further along the tube; the first one
             // stays at the current z.
             z += (i == 0)?0:120;
 
-            var entityRepresenting = CreateRing(315f, 10f, 0f, 2f * ringScale);
-            entityRepresenting.zScale = (entityRepresenting.yScale = (entityRepresenting.xScale = ringScale));
-            // With ringScale 0.25 this gives a start height of 15 and an end height of -15 (line
-            // 25), so the scaled ring drops from near the top to near the bottom of the 40-unit
-            // tube.
-            entityRepresenting.yPosition = 20f - ringScale * 20f;
-            entityRepresenting.yPositionEnd = -20f + ringScale * 20f;
-            entityRepresenting.yPositionDuration = dur1;
-            entityRepresenting.yPositionRepeatMode = RepeatMode.triggeredOnce;
-            entityRepresenting.yPositionCurve = EaseInQuad;
+            var ring = CreateRing(315f, 10f, 0f, 2f * ringScale);
+            ring.zScale = ring.yScale = ring.xScale = ringScale;
+            // With ringScale 0.25 this gives a start height of 15 and an end height of -15, so the
+            // scaled ring drops from near the top to near the bottom of the 40-unit tube.
+            ring.yPosition = 20f - ringScale * 20f;
+            ring.yPositionEnd = -20f + ringScale * 20f;
+            ring.yPositionDuration = dropDuration;
+            ring.yPositionRepeatMode = RepeatMode.triggeredOnce;
+            ring.yPositionCurve = EaseInQuad;
             // Later rings trigger 5 units earlier: ring 0 at 140, ring 5 at 115.
-            entityRepresenting.animationDistance = baseDistance - (float)i * 5f;
+            ring.animationDistance = baseDistance - i * 5f;
 
             var container = CreateContainer();
             // Ring 0 always takes this branch and ring 1 never does. Later rings pick a branch at
             // random.
             if (i != 1 && (i == 0 || randomBool)){
                 var container2 = CreateContainer();
-                container2.AddChild(entityRepresenting);
+                container2.AddChild(ring);
 
                 // The parent rises by the same amount the ring fell. The ring ends at -15, so the
                 // parent moves up 15 and the ring returns to its starting height.
-                container2.yPositionEnd = -entityRepresenting.yPositionEnd;
+                container2.yPositionEnd = -ring.yPositionEnd;
                 container2.yPositionDuration = riseDuration;
                 container2.yPositionRepeatMode = RepeatMode.triggeredOnce;
                 container2.yPositionCurve = EaseOutQuart;
-                // This triggers dur1 * 100 = 40 units after the ring's drop trigger. The same
-                // factor of 100 appears elsewhere as units per second, so this is about when the
-                // 0.4 s drop finishes.
-                container2.animationDistance = entityRepresenting.animationDistance - dur1 * 100f;
+                // This triggers dropDuration * 100 = 40 units after the ring's drop trigger. The
+                // same factor of 100 appears elsewhere as units per second, so this is about when
+                // the 0.4 s drop finishes.
+                container2.animationDistance = ring.animationDistance - dropDuration * 100f;
 
                 var container3 = CreateContainer();
                 container3.AddChild(container2);
-                container3.zScale = (container3.yScale = (container3.xScale = 1f));
+                container3.zScale = container3.yScale = container3.xScale = 1f;
                 // The end scale is the inverse of ringScale (4 for 0.25). Combined with the ring's
                 // own 0.25 scale, the ring grows back to full size as it rises.
-                container3.zScaleEnd = (container3.yScaleEnd = (container3.xScaleEnd = 1f / ringScale));
-                container3.zScaleDuration = (container3.yScaleDuration = (container3.xScaleDuration = riseDuration));
-                container3.xScaleRepeatMode = (container3.yScaleRepeatMode = (container3.zScaleRepeatMode = RepeatMode.triggeredOnce));
-                container3.xScaleCurve = (container3.yScaleCurve = (container3.zScaleCurve = EaseInQuad));
-                container3.animationDistance = entityRepresenting.animationDistance - dur1 * 100f;
+                container3.zScaleEnd = container3.yScaleEnd = container3.xScaleEnd = 1f / ringScale;
+                container3.zScaleDuration = container3.yScaleDuration = container3.xScaleDuration = riseDuration;
+                container3.xScaleRepeatMode = container3.yScaleRepeatMode = container3.zScaleRepeatMode = RepeatMode.triggeredOnce;
+                container3.xScaleCurve = container3.yScaleCurve = container3.zScaleCurve = EaseInQuad;
+                container3.animationDistance = ring.animationDistance - dropDuration * 100f;
 
                 container.AddChild(container3);
             }else{
                 // The bouncing variant uses a fixed trigger of 120 and ignores the per-ring
                 // stagger set above.
-                entityRepresenting.animationDistance = baseDistance - 20f;
+                ring.animationDistance = baseDistance - 20f;
                 var container4 = CreateContainer();
-                container4.AddChild(entityRepresenting);
+                container4.AddChild(ring);
                 container4.yPositionEnd = 13f;
                 container4.yPositionDuration = 0.4f;
                 // Unlike the one-shot drop, this keeps bouncing between 0 and 13 once triggered.
                 container4.yPositionRepeatMode = RepeatMode.triggeredPingPong;
                 container4.yPositionCurve = EaseOutCubic;
-                container4.animationDistance = entityRepresenting.animationDistance - dur1 * 100f;
+                container4.animationDistance = ring.animationDistance - dropDuration * 100f;
                 container.AddChild(container4);
             }
 
             // Each ring turns a further 30 degrees either way, so the gap wanders around the tube
             // instead of resetting.
-            ringAngle += (float)(30 * ((randomBool) ? 1 : -1)); 
+            ringAngle += 30 * (randomBool ? 1 : -1);
 
             container.tubeAngle = ringAngle;
         }
@@ -85,7 +84,7 @@ public partial class Levels{
 
     public static void BallSpitterLevel(){
         float animationDistance = 100f;
-        float dur1 = 750f;
+        float spitDistance = 750f;
         float bigRadius = 10f;
         // 4.18879032 is 4/3·π, so these are sphere volumes. A radius of 10 against a radius of 2
         // gives a ratio of 125, so 124 small balls are emitted.
@@ -94,66 +93,66 @@ public partial class Levels{
         float smallVolume = 4.18879032f * Mathf.Pow(smallRadius, 3f);
         int ballCount = (int)(bigVolume / smallVolume) - 1;
 
-        var entityRepresenting = CreateSphere(bigRadius * 2f);
-        entityRepresenting.shadowType = ShadowType.none;
-        entityRepresenting.zScale = entityRepresenting.yScale = entityRepresenting.xScale = bigRadius * 2f;
-        entityRepresenting.zScaleEnd = entityRepresenting.yScaleEnd = entityRepresenting.xScaleEnd = 0f;
-        // dur1 / 100 gives 7.5 s to cover 750 units, the same 100 units per second used for the z
-        // travel on line 87.
-        entityRepresenting.zScaleDuration = entityRepresenting.yScaleDuration = entityRepresenting.xScaleDuration = dur1 / 100f;
-        entityRepresenting.xScaleRepeatMode = entityRepresenting.yScaleRepeatMode = entityRepresenting.zScaleRepeatMode = RepeatMode.triggeredOnce;
-        entityRepresenting.xScaleCurve = entityRepresenting.yScaleCurve = entityRepresenting.zScaleCurve = EaseInCubic;
+        var bigBall = CreateSphere(bigRadius * 2f);
+        bigBall.shadowType = ShadowType.none;
+        bigBall.zScale = bigBall.yScale = bigBall.xScale = bigRadius * 2f;
+        bigBall.zScaleEnd = bigBall.yScaleEnd = bigBall.xScaleEnd = 0f;
+        // spitDistance / 100 gives 7.5 s to cover 750 units, the same 100 units per second used for
+        // the z travel.
+        bigBall.zScaleDuration = bigBall.yScaleDuration = bigBall.xScaleDuration = spitDistance / 100f;
+        bigBall.xScaleRepeatMode = bigBall.yScaleRepeatMode = bigBall.zScaleRepeatMode = RepeatMode.triggeredOnce;
+        bigBall.xScaleCurve = bigBall.yScaleCurve = bigBall.zScaleCurve = EaseInCubic;
         // The big sphere flies 750 units ahead while it shrinks to nothing, spitting out the small
         // balls along its path.
-        entityRepresenting.zPositionEnd = entityRepresenting.zPosition + dur1;
-        entityRepresenting.zPositionDuration = dur1 / 100f;
-        entityRepresenting.zPositionRepeatMode = RepeatMode.triggeredOnce;
-        entityRepresenting.animationDistance = animationDistance;
+        bigBall.zPositionEnd = bigBall.zPosition + spitDistance;
+        bigBall.zPositionDuration = spitDistance / 100f;
+        bigBall.zPositionRepeatMode = RepeatMode.triggeredOnce;
+        bigBall.animationDistance = animationDistance;
         for(int ballIndex = 0; ballIndex < ballCount; ballIndex++){
-            var entityRepresenting2 = CreateSphere(smallRadius * 2f);
-            entityRepresenting2.tubeAngle = randomAngle;
+            var smallBall = CreateSphere(smallRadius * 2f);
+            smallBall.tubeAngle = randomAngle;
             // Balls are spread evenly over the 750-unit run, offset by one big diameter (20). The
             // last one lands at 750 + 20.
-            entityRepresenting2.zPosition += ((float)(ballIndex + 1) / (float)ballCount * dur1 + bigRadius * 2f);
-            entityRepresenting2.zScale = entityRepresenting2.yScale = entityRepresenting2.xScale = 0f;
-            entityRepresenting2.zScaleEnd = entityRepresenting2.yScaleEnd = entityRepresenting2.xScaleEnd = smallRadius * 2f;
-            entityRepresenting2.zScaleDuration = entityRepresenting2.yScaleDuration = entityRepresenting2.xScaleDuration = 0.1f;
-            entityRepresenting2.xScaleRepeatMode = entityRepresenting2.yScaleRepeatMode = entityRepresenting2.zScaleRepeatMode = RepeatMode.triggeredOnce;
+            smallBall.zPosition += (float)(ballIndex + 1) / ballCount * spitDistance + bigRadius * 2f;
+            smallBall.zScale = smallBall.yScale = smallBall.xScale = 0f;
+            smallBall.zScaleEnd = smallBall.yScaleEnd = smallBall.xScaleEnd = smallRadius * 2f;
+            smallBall.zScaleDuration = smallBall.yScaleDuration = smallBall.xScaleDuration = 0.1f;
+            smallBall.xScaleRepeatMode = smallBall.yScaleRepeatMode = smallBall.zScaleRepeatMode = RepeatMode.triggeredOnce;
             // Each ball drops to -19, which is 1 above the tube wall at -20 for a ball of radius
             // 2, after growing in over 0.1 s.
-            entityRepresenting2.yPositionEnd = -19f;
-            entityRepresenting2.yPositionDuration = 0.25f;
-            entityRepresenting2.yPositionRepeatMode = RepeatMode.triggeredOnce;
-            entityRepresenting2.yPositionCurve = EaseInQuad;
-            entityRepresenting2.animationDistance = animationDistance;
+            smallBall.yPositionEnd = -19f;
+            smallBall.yPositionDuration = 0.25f;
+            smallBall.yPositionRepeatMode = RepeatMode.triggeredOnce;
+            smallBall.yPositionCurve = EaseInQuad;
+            smallBall.animationDistance = animationDistance;
         }
         // Moves the level cursor past the whole spit path so the next section starts after it.
-        z += dur1;
+        z += spitDistance;
     }
 
     public static void TrappedLevel(){
         float animationDistance = 600f;
-        float dur1 = 6f;
+        float flipDuration = 6f;
         tubeAngle = 0f;
         CreateRing(315f, 2f, 0f, 1f);
-        var entityRepresenting = CreateRing(360f, 5f, 0f, 1f);
+        var smallRing = CreateRing(360f, 5f, 0f, 1f);
         // Only x and y are squashed to 0.4. The z scale is left untouched.
-        entityRepresenting.xScale = (entityRepresenting.yScale = 0.4f);
-        entityRepresenting.yPosition = -18f;
-        entityRepresenting.xRotationEnd = entityRepresenting.xRotation + 180f;
-        entityRepresenting.xRotationDuration = dur1;
-        entityRepresenting.xRotationRepeatMode = RepeatMode.triggeredOnce;
+        smallRing.xScale = smallRing.yScale = 0.4f;
+        smallRing.yPosition = -18f;
+        smallRing.xRotationEnd = smallRing.xRotation + 180f;
+        smallRing.xRotationDuration = flipDuration;
+        smallRing.xRotationRepeatMode = RepeatMode.triggeredOnce;
         // The small ring starts its 180-degree flip 15 units before the player, well after the
         // container's trigger at 600.
-        entityRepresenting.animationDistance = 15f;
+        smallRing.animationDistance = 15f;
         var container = CreateContainer();
-        container.AddChild(entityRepresenting);
+        container.AddChild(smallRing);
         container.zPositionEnd = container.zPosition + animationDistance;
-        // The container travels 600 units at 100 units per second (6 s), matching dur1, so the
-        // flip lasts as long as the ride.
+        // The container travels 600 units at 100 units per second (6 s), matching flipDuration, so
+        // the flip lasts as long as the ride.
         container.zPositionDuration = animationDistance / 100f;
         container.zPositionRepeatMode = RepeatMode.triggeredOnce;
-        container.tubeAngleEnd = container.tubeAngle + (float)(UnityEngine.Random.Range(30, 50) * ((randomBool) ? 1 : -1));
+        container.tubeAngleEnd = container.tubeAngle + UnityEngine.Random.Range(30, 50) * (randomBool ? 1 : -1);
         // The sideways swing takes half the travel time, so one ping-pong out and back spans the
         // whole ride.
         container.tubeAngleDuration = animationDistance / 100f / 2f;
@@ -167,7 +166,7 @@ public partial class Levels{
         int cubeCount = 4;
         float cubeSize = 3f;
         float cubeSpacing = 34f / (cubeCount - 1);
-        float tubeAngle = Levels.randomAngle;
+        float tubeAngle = randomAngle;
         int direction = 1;
         int animationDistance = 0;
 
@@ -176,38 +175,37 @@ public partial class Levels{
             // shares its z.
             z += ((i == 0 || i % 2 == 1)?0:160);
             // Each odd row mirrors its partner on the opposite side of the tube and reuses the
-            // partner's spin direction and phase (lines 143–144).
-            tubeAngle = ((i % 2 == 0) ? Levels.randomAngle : (tubeAngle + 180f));
-            direction = ((i % 2 == 0) ? ((Levels.randomBool) ? 1 : -1) : direction);
+            // partner's spin direction and phase.
+            tubeAngle = ((i % 2 == 0) ? randomAngle : (tubeAngle + 180f));
+            direction = ((i % 2 == 0) ? (randomBool ? 1 : -1) : direction);
             // A random phase offset in [-10000, 10000) desynchronises each pair's ping-pong from
             // the others.
             animationDistance = ((i % 2 == 0)?UnityEngine.Random.Range(-10000, 10000):animationDistance);
             for (int cubeIndex = 0; cubeIndex < cubeCount; cubeIndex++){
-                var entityRepresenting = CreateCube(cubeSize, cubeSize, cubeSize);
-                entityRepresenting.xPosition = -17f + cubeSpacing * (float)cubeIndex;
-                // 0.0174532924 and 57.2957764 are degree/radian factors, so this is
-                // 20·cos(asin(|x|/20)): the height of the tube wall above chord x, less the cube
-                // size. At x = -17 that is about 10.54 - 3, giving 7.54.
-                entityRepresenting.yPosition = 20f * Mathf.Sin(0.0174532924f * (90f - 57.2957764f * Mathf.Asin(Mathf.Abs(entityRepresenting.xPosition) / 20f))) - cubeSize;
+                var cube = CreateCube(cubeSize, cubeSize, cubeSize);
+                cube.xPosition = -17f + cubeSpacing * cubeIndex;
+                // This is 20·cos(asin(|x|/20)): the height of the tube wall above chord x, less the
+                // cube size. At x = -17 that is about 10.54 - 3, giving 7.54.
+                cube.yPosition = 20f * Mathf.Sin(Mathf.Deg2Rad * (90f - Mathf.Rad2Deg * Mathf.Asin(Mathf.Abs(cube.xPosition) / 20f))) - cubeSize;
                 // The cube swings to the mirrored height across the centre line.
-                entityRepresenting.yPositionEnd = -entityRepresenting.yPosition;
-                entityRepresenting.yPositionDuration = 1.5f;
-                entityRepresenting.yPositionRepeatMode = RepeatMode.pingPong;
-                entityRepresenting.yPositionCurve = EaseInOutQuad;
-                entityRepresenting.xRotation = 90f;
-                entityRepresenting.xRotationEnd = 90 + 360 * ((randomBool) ? 1 : -1);
-                entityRepresenting.xRotationDuration = 1f;
-                entityRepresenting.zScale = entityRepresenting.yScale = entityRepresenting.xScale = cubeSize;
-                entityRepresenting.zScaleEnd = entityRepresenting.yScaleEnd = entityRepresenting.xScaleEnd = cubeSize / 2f;
+                cube.yPositionEnd = -cube.yPosition;
+                cube.yPositionDuration = 1.5f;
+                cube.yPositionRepeatMode = RepeatMode.pingPong;
+                cube.yPositionCurve = EaseInOutQuad;
+                cube.xRotation = 90f;
+                cube.xRotationEnd = 90 + 360 * (randomBool ? 1 : -1);
+                cube.xRotationDuration = 1f;
+                cube.zScale = cube.yScale = cube.xScale = cubeSize;
+                cube.zScaleEnd = cube.yScaleEnd = cube.xScaleEnd = cubeSize / 2f;
                 // Scaling runs at half the bob period, so each cube shrinks and regrows twice per
                 // bob.
-                entityRepresenting.zScaleDuration = entityRepresenting.yScaleDuration = entityRepresenting.xScaleDuration = entityRepresenting.yPositionDuration / 2f;
-                entityRepresenting.xScaleRepeatMode = entityRepresenting.yScaleRepeatMode = entityRepresenting.zScaleRepeatMode = RepeatMode.pingPong;
-                entityRepresenting.xScaleCurve = entityRepresenting.yScaleCurve = entityRepresenting.zScaleCurve = EaseInOutQuad;
-                entityRepresenting.tubeAngle = tubeAngle;
-                entityRepresenting.tubeAngleEnd = tubeAngle + 360 * direction;
-                entityRepresenting.tubeAngleDuration = 6f;
-                entityRepresenting.animationDistance = animationDistance;
+                cube.zScaleDuration = cube.yScaleDuration = cube.xScaleDuration = cube.yPositionDuration / 2f;
+                cube.xScaleRepeatMode = cube.yScaleRepeatMode = cube.zScaleRepeatMode = RepeatMode.pingPong;
+                cube.xScaleCurve = cube.yScaleCurve = cube.zScaleCurve = EaseInOutQuad;
+                cube.tubeAngle = tubeAngle;
+                cube.tubeAngleEnd = tubeAngle + 360 * direction;
+                cube.tubeAngleDuration = 6f;
+                cube.animationDistance = animationDistance;
             }
         }
     }
@@ -217,18 +215,18 @@ public partial class Levels{
             // 20 rings spaced 50 units apart.
             z += ((i == 0)?0:50);
 
-            var entityRepresenting = CreateRing(360f, 4f, 0f, 1f);
-            entityRepresenting.yRotation = 90f;
-            entityRepresenting.xPosition = -21f;
-            entityRepresenting.xPositionEnd = 21f;
-            entityRepresenting.xPositionDuration = 2f;
-            entityRepresenting.yScale = (entityRepresenting.xScale = 0.5f);
-            entityRepresenting.yScaleEnd = (entityRepresenting.xScaleEnd = 1f);
-            entityRepresenting.yScaleDuration = (entityRepresenting.xScaleDuration = entityRepresenting.xPositionDuration / 2f);
-            entityRepresenting.xScaleRepeatMode = (entityRepresenting.yScaleRepeatMode = RepeatMode.pingPong);
+            var ring = CreateRing(360f, 4f, 0f, 1f);
+            ring.yRotation = 90f;
+            ring.xPosition = -21f;
+            ring.xPositionEnd = 21f;
+            ring.xPositionDuration = 2f;
+            ring.yScale = ring.xScale = 0.5f;
+            ring.yScaleEnd = ring.xScaleEnd = 1f;
+            ring.yScaleDuration = ring.xScaleDuration = ring.xPositionDuration / 2f;
+            ring.xScaleRepeatMode = ring.yScaleRepeatMode = RepeatMode.pingPong;
             // Negative values grow more negative by 25 per ring, which staggers each ring's phase
             // along the sweep.
-            entityRepresenting.animationDistance = -i * 25;
+            ring.animationDistance = -i * 25;
         }
     }
 
@@ -236,10 +234,10 @@ public partial class Levels{
         int groupCount = 4;
         int barCount = 14;
         float barThickness = 0.75f;
-        float angleStep = 360f / (float)barCount;
+        float angleStep = 360f / barCount;
         // This is the chord between neighbouring points on a radius-20 circle: √(2·20²·(1 − cos
         // θ)). For 14 bars, θ is about 25.7° and the chord is about 8.9.
-        float chord = Mathf.Sqrt(800f - 800f * Mathf.Cos(0.0174532924f * angleStep));
+        float chord = Mathf.Sqrt(800f - 800f * Mathf.Cos(Mathf.Deg2Rad * angleStep));
         // 0.7853982 is 45° in radians, so the height is chord × 1.6 × 0.707, about 10.
         float barHeight = chord * 1.6f * Mathf.Cos(0.7853982f);
         for(int i = 0; i < groupCount; i++){
@@ -247,19 +245,19 @@ public partial class Levels{
 
             var container = CreateContainer();
             for (int barIndex = 0; barIndex < barCount; barIndex++){
-                var entityRepresenting = CreateCube(barThickness, barHeight, barThickness);
-                entityRepresenting.tubeAngle = angleStep * (float)barIndex;
+                var bar = CreateCube(barThickness, barHeight, barThickness);
+                bar.tubeAngle = angleStep * barIndex;
                 // Lifts each bar by half its height so its base rests on the tube wall at -20.
-                entityRepresenting.yPosition = -20f + barHeight / 2f;
-                entityRepresenting.zRotation += 30f * ((barIndex % 2 == 0) ? 1 : -1);
+                bar.yPosition = -20f + barHeight / 2f;
+                bar.zRotation += 30f * ((barIndex % 2 == 0) ? 1 : -1);
                 // Alternate bars start at ±30° and swing to the opposite sign, so neighbours cross
                 // each other.
-                entityRepresenting.zRotationEnd = entityRepresenting.zRotation * -1f;
-                entityRepresenting.zRotationDuration = 1f;
-                entityRepresenting.zRotationRepeatMode = RepeatMode.pingPong;
-                container.AddChild(entityRepresenting);
+                bar.zRotationEnd = bar.zRotation * -1f;
+                bar.zRotationDuration = 1f;
+                bar.zRotationRepeatMode = RepeatMode.pingPong;
+                container.AddChild(bar);
             }
-            container.tubeAngle = Levels.randomAngle;
+            container.tubeAngle = randomAngle;
             // Groups alternate their spin direction around the tube.
             container.tubeAngleEnd = container.tubeAngle + 360 * ((i % 2 == 0) ? 1 : -1);
             container.tubeAngleDuration = UnityEngine.Random.Range(6f, 10f);
@@ -274,16 +272,16 @@ public partial class Levels{
             z += ((i == 0)?0:30);
 
             // The ring is centred 16 units up, so it hugs the tube's top wall.
-            var entityRepresenting = CreateRing(360f, 20f - ringThickness, 20f - ringSize / 2f, ringThickness);
-            entityRepresenting.yPosition = 20f - ringSize / 2f;
-            entityRepresenting.tubeAngle = Levels.randomAngle;
+            var ring = CreateRing(360f, 20f - ringThickness, 20f - ringSize / 2f, ringThickness);
+            ring.yPosition = 20f - ringSize / 2f;
+            ring.tubeAngle = randomAngle;
             // 540 degrees is one and a half turns, so each ping-pong end lands on the opposite
             // side of its start.
-            entityRepresenting.tubeAngleEnd = entityRepresenting.tubeAngle + 540 * (Levels.randomBool ? 1 : -1);
-            entityRepresenting.tubeAngleDuration = 3f;
-            entityRepresenting.tubeAngleRepeatMode = RepeatMode.pingPong;
-            entityRepresenting.tubeAngleCurve = EaseInOutQuad;
-            entityRepresenting.animationDistance = 350f;
+            ring.tubeAngleEnd = ring.tubeAngle + 540 * (randomBool ? 1 : -1);
+            ring.tubeAngleDuration = 3f;
+            ring.tubeAngleRepeatMode = RepeatMode.pingPong;
+            ring.tubeAngleCurve = EaseInOutQuad;
+            ring.animationDistance = 350f;
         }
     }
 
@@ -298,39 +296,39 @@ public partial class Levels{
         for(int i = 0; i < rowCount; i++){
             z += ((i == 0)?0:250);
 
-            bool randomBool = Levels.randomBool;
+            bool reversed = randomBool;
             int orderOffset = UnityEngine.Random.Range(0, 3);
             for (int pillarIndex = 0; pillarIndex < 3; pillarIndex++){
                 // Picks a firing order that is a rotation of left-to-right or of right-to-left.
                 // The offset is applied after the reversal, and the % 3 keeps the order in 0..2.
-                int order = (((randomBool) ? (2 - pillarIndex) : pillarIndex) + orderOffset) % 3;
+                int order = ((reversed ? (2 - pillarIndex) : pillarIndex) + orderOffset) % 3;
                 // Pillars fire 40 units apart in order: at 60, 100 and 140.
-                float delay = (float)(60 + order * 40);
+                float delay = 60 + order * 40;
 
-                var entityRepresenting = CreateCylinderPillar(pillarWidth, pillarLength / 2f, pillarWidth);
-                entityRepresenting.shadingType = ShadingType.radial;
-                entityRepresenting.shadowType = ShadowType.radial;
-                entityRepresenting.xPosition = -20f + margin + pillarWidth / 2f + (pillarWidth + pillarGap) * (float)pillarIndex;
+                var lowerPillar = CreateCylinderPillar(pillarWidth, pillarLength / 2f, pillarWidth);
+                lowerPillar.shadingType = ShadingType.radial;
+                lowerPillar.shadowType = ShadowType.radial;
+                lowerPillar.xPosition = -20f + margin + pillarWidth / 2f + (pillarWidth + pillarGap) * pillarIndex;
                 // The two halves are each 20.5 long. They start stacked high, with centres at
                 // 19.75 and 40.25, and ping-pong down to -10.25 and 10.25, where their ends meet
                 // at y = 0.
-                entityRepresenting.yPosition = 30f - pillarLength / 4f;
-                entityRepresenting.yPositionEnd = -(pillarLength / 4f);
-                entityRepresenting.yPositionDuration = 0.75f;
-                entityRepresenting.yPositionRepeatMode = RepeatMode.pingPong;
-                entityRepresenting.yPositionCurve = EaseInOutQuad;
-                entityRepresenting.animationDistance = delay;
+                lowerPillar.yPosition = 30f - pillarLength / 4f;
+                lowerPillar.yPositionEnd = -(pillarLength / 4f);
+                lowerPillar.yPositionDuration = 0.75f;
+                lowerPillar.yPositionRepeatMode = RepeatMode.pingPong;
+                lowerPillar.yPositionCurve = EaseInOutQuad;
+                lowerPillar.animationDistance = delay;
 
-                var entityRepresenting2 = CreateCylinderPillar(pillarWidth, pillarLength / 2f, pillarWidth);
-                entityRepresenting2.shadingType = ShadingType.radial;
-                entityRepresenting2.shadowType = ShadowType.radial;
-                entityRepresenting2.xPosition = -20f + margin + pillarWidth / 2f + (pillarWidth + pillarGap) * (float)pillarIndex;
-                entityRepresenting2.yPosition = 30f + pillarLength / 4f;
-                entityRepresenting2.yPositionEnd = pillarLength / 4f;
-                entityRepresenting2.yPositionDuration = 0.75f;
-                entityRepresenting2.yPositionRepeatMode = RepeatMode.pingPong;
-                entityRepresenting2.yPositionCurve = EaseInOutQuad;
-                entityRepresenting2.animationDistance = delay;
+                var upperPillar = CreateCylinderPillar(pillarWidth, pillarLength / 2f, pillarWidth);
+                upperPillar.shadingType = ShadingType.radial;
+                upperPillar.shadowType = ShadowType.radial;
+                upperPillar.xPosition = -20f + margin + pillarWidth / 2f + (pillarWidth + pillarGap) * pillarIndex;
+                upperPillar.yPosition = 30f + pillarLength / 4f;
+                upperPillar.yPositionEnd = pillarLength / 4f;
+                upperPillar.yPositionDuration = 0.75f;
+                upperPillar.yPositionRepeatMode = RepeatMode.pingPong;
+                upperPillar.yPositionCurve = EaseInOutQuad;
+                upperPillar.animationDistance = delay;
             }
         }
     }
@@ -344,14 +342,14 @@ public partial class Levels{
 
         int opening = UnityEngine.Random.Range(0, segmentCount);
         
-        Levels.tubeAngle = 0f;
+        tubeAngle = 0f;
         for(int i = 0; i < ringCount; i++){
             z += ((i == 0)?0f:ringSpacing);
 
             if (i > 0){
                 // Moves the opening one or two segments either way from the previous ring, so
                 // consecutive openings always differ. The wrap below keeps the value in 0..3.
-                opening = previousOpening + UnityEngine.Random.Range(1, 3) * (Levels.randomBool ? 1 : -1);
+                opening = previousOpening + UnityEngine.Random.Range(1, 3) * (randomBool ? 1 : -1);
                 if (opening >= segmentCount){
                     opening -= segmentCount;
                 }else if (opening < 0){
@@ -361,27 +359,27 @@ public partial class Levels{
             for (int segmentIndex = 0; segmentIndex < segmentCount; segmentIndex++){
                 // 360 / segmentCount is integer division. It is exact for 4 segments but would
                 // truncate for counts that do not divide 360.
-                var entityRepresenting = CreateRing((float) (360/segmentCount), 10f, 0f, 2f, 60);
-                entityRepresenting.tubeAngle = 360/segmentCount*segmentIndex;
+                var segment = CreateRing(360 / segmentCount, 10f, 0f, 2f, 60);
+                segment.tubeAngle = 360/segmentCount*segmentIndex;
 
                 var container = CreateContainer();
 
                 if (segmentIndex == opening){
                     // The last ring keeps its arc, so its opening never closes. Earlier rings
                     // sweep the opening segment to a full circle as it closes.
-                    entityRepresenting.arcEnd = ((i == ringCount - 1)?entityRepresenting.arc:360f);
-                    entityRepresenting.arcDuration = moveDuration * 0.75f;
-                    entityRepresenting.arcRepeatMode = RepeatMode.triggeredOnce;
-                    entityRepresenting.arcCurve = EaseInOutQuad;
-                    entityRepresenting.animationDistance = ringSpacing * 0.75f;
+                    segment.arcEnd = ((i == ringCount - 1)?segment.arc:360f);
+                    segment.arcDuration = moveDuration * 0.75f;
+                    segment.arcRepeatMode = RepeatMode.triggeredOnce;
+                    segment.arcCurve = EaseInOutQuad;
+                    segment.animationDistance = ringSpacing * 0.75f;
                     var container2 = CreateContainer();
-                    container2.AddChild(entityRepresenting);
-                    container2.yScale = (container2.xScale = 1f);
-                    container2.yScaleEnd = (container2.xScaleEnd = ((i == ringCount - 1) ? 1 : 10));
+                    container2.AddChild(segment);
+                    container2.yScale = container2.xScale = 1f;
+                    container2.yScaleEnd = container2.xScaleEnd = ((i == ringCount - 1) ? 1 : 10);
                     // An effectively instant jump. It scales the opening segment up 10× just as
-                    // the outer container (line 324) snaps down from 10× to 1×.
-                    container2.yScaleDuration = (container2.xScaleDuration = 1E-07f);
-                    container2.yScaleRepeatMode = (container2.xScaleRepeatMode = RepeatMode.triggeredOnce);
+                    // the outer container snaps down from 10× to 1×.
+                    container2.yScaleDuration = container2.xScaleDuration = 1E-07f;
+                    container2.yScaleRepeatMode = container2.xScaleRepeatMode = RepeatMode.triggeredOnce;
                     container2.animationDistance = 0f;
                     container.AddChild(container2);
                     var container3 = CreateContainer();
@@ -394,16 +392,16 @@ public partial class Levels{
                     container3.zPositionCurve = EaseInOutQuad;
                     container3.animationDistance = ringSpacing;
                 }else{
-                    container.AddChild(entityRepresenting);
+                    container.AddChild(segment);
                 }
 
                 if (i > 0){
                     // Every ring after the first starts 10× wide, effectively out of the way, and
                     // snaps to normal size 110 units before the player.
-                    container.yScale = (container.xScale = 10f);
-                    container.yScaleEnd = (container.xScaleEnd = 1f);
-                    container.yScaleDuration = (container.xScaleDuration = 1E-07f);
-                    container.yScaleRepeatMode = (container.xScaleRepeatMode = RepeatMode.triggeredOnce);
+                    container.yScale = container.xScale = 10f;
+                    container.yScaleEnd = container.xScaleEnd = 1f;
+                    container.yScaleDuration = container.xScaleDuration = 1E-07f;
+                    container.yScaleRepeatMode = container.xScaleRepeatMode = RepeatMode.triggeredOnce;
                     container.animationDistance = ringSpacing;
                 }
             }
@@ -419,7 +417,7 @@ public partial class Levels{
         float ballSize = 2.5f;
         // (40 - 25) / 9 is about 1.667, spacing ten 2.5-wide balls so the grid exactly spans the
         // 40-unit tube.
-        float ballSpacing = (40f - (float)gridSize * ballSize) / (float)(gridSize - 1);
+        float ballSpacing = (40f - gridSize * ballSize) / (gridSize - 1);
         float travel = 200f;
         float coverTravel = 80f;
         float coverArc = 60f;
@@ -428,29 +426,29 @@ public partial class Levels{
 
         for(int i = 0; i < wallCount; i++){
             z += ((i == 0)?0:125);
-            Levels.tubeAngle = 0f;
+            tubeAngle = 0f;
             var container = CreateContainer();
             for (int row = 0; row < gridSize; row++){
                 for (int column = 0; column < gridSize; column++){
                     var container2 = CreateContainer();
                     container.AddChild(container2);
-                    var entityRepresenting = CreateSphere(ballSize);
-                    container2.AddChild(entityRepresenting);
-                    entityRepresenting.xPosition = -20f + ballSize / 2f + (ballSize + ballSpacing) * (float)column;
-                    entityRepresenting.yPosition = -20f + ballSize / 2f + (ballSize + ballSpacing) * (float)row;
-                    entityRepresenting.zScale = (entityRepresenting.yScale = (entityRepresenting.xScale = 0f));
-                    entityRepresenting.zScaleEnd = (entityRepresenting.yScaleEnd = (entityRepresenting.xScaleEnd = ballSize));
-                    entityRepresenting.zScaleDuration = (entityRepresenting.yScaleDuration = (entityRepresenting.xScaleDuration = 0.5f));
-                    entityRepresenting.xScaleRepeatMode = (entityRepresenting.yScaleRepeatMode = (entityRepresenting.zScaleRepeatMode = RepeatMode.triggeredOnce));
-                    entityRepresenting.xScaleCurve = (entityRepresenting.yScaleCurve = (entityRepresenting.zScaleCurve = EaseOutQuad));
-                    entityRepresenting.animationDistance = appearDistance;
-                    float radius = Mathf.Sqrt(entityRepresenting.xPosition * entityRepresenting.xPosition + entityRepresenting.yPosition * entityRepresenting.yPosition);
+                    var ball = CreateSphere(ballSize);
+                    container2.AddChild(ball);
+                    ball.xPosition = -20f + ballSize / 2f + (ballSize + ballSpacing) * column;
+                    ball.yPosition = -20f + ballSize / 2f + (ballSize + ballSpacing) * row;
+                    ball.zScale = ball.yScale = ball.xScale = 0f;
+                    ball.zScaleEnd = ball.yScaleEnd = ball.xScaleEnd = ballSize;
+                    ball.zScaleDuration = ball.yScaleDuration = ball.xScaleDuration = 0.5f;
+                    ball.xScaleRepeatMode = ball.yScaleRepeatMode = ball.zScaleRepeatMode = RepeatMode.triggeredOnce;
+                    ball.xScaleCurve = ball.yScaleCurve = ball.zScaleCurve = EaseOutQuad;
+                    ball.animationDistance = appearDistance;
+                    float radius = Mathf.Sqrt(ball.xPosition * ball.xPosition + ball.yPosition * ball.yPosition);
                     // This rebuilds a full 0–360 degree angle from atan. The y value is negated,
                     // so 270° points toward +y.
-                    float angle = Mathf.Atan(-entityRepresenting.yPosition / entityRepresenting.xPosition) * 57.2957764f;
-                    if (entityRepresenting.xPosition < 0f){
+                    float angle = Mathf.Atan(-ball.yPosition / ball.xPosition) * Mathf.Rad2Deg;
+                    if (ball.xPosition < 0f){
                         angle += 180f;
-                    }else if (entityRepresenting.yPosition > 0f){
+                    }else if (ball.yPosition > 0f){
                         angle += 360f;
                     }
                     container2.zPosition = container2.zPosition + travel;
@@ -469,16 +467,16 @@ public partial class Levels{
                 }
             }
 
-            var entityRepresenting2 = CreateRing(coverArc, coverRadius, 0f, 4f);
-            container.AddChild(entityRepresenting2);
+            var cover = CreateRing(coverArc, coverRadius, 0f, 4f);
+            container.AddChild(cover);
             // Places the cover where the shielded balls stop, 120 units in.
-            entityRepresenting2.zPosition = entityRepresenting2.zPosition + (travel - coverTravel);
-            entityRepresenting2.yPosition = 13f;
-            entityRepresenting2.yPositionEnd = 0f;
-            entityRepresenting2.yPositionDuration = 0.5f;
-            entityRepresenting2.yPositionRepeatMode = RepeatMode.triggeredOnce;
-            entityRepresenting2.animationDistance = appearDistance - coverTravel;
-            container.zRotation = Levels.randomAngle;
+            cover.zPosition = cover.zPosition + (travel - coverTravel);
+            cover.yPosition = 13f;
+            cover.yPositionEnd = 0f;
+            cover.yPositionDuration = 0.5f;
+            cover.yPositionRepeatMode = RepeatMode.triggeredOnce;
+            cover.animationDistance = appearDistance - coverTravel;
+            container.zRotation = randomAngle;
         }
         z += travel;
     }
@@ -491,133 +489,133 @@ public partial class Levels{
         for(int i = 0; i < cubeCount; i++){
             z += ((i == 0)?0:100);
             float spinDuration = 6f;
-            var entityRepresenting = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting2 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting3 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting4 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting5 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting6 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting7 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting8 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting9 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting10 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting11 = CreateCubePillar(barWidth, barLength, barWidth);
-            var entityRepresenting12 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar1 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar2 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar3 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar4 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar5 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar6 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar7 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar8 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar9 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar10 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar11 = CreateCubePillar(barWidth, barLength, barWidth);
+            var bar12 = CreateCubePillar(barWidth, barLength, barWidth);
             var container = CreateContainer();
-            container.zScale = (container.yScale = (container.xScale = 1f));
-            container.AddChild(entityRepresenting);
-            container.AddChild(entityRepresenting2);
-            container.AddChild(entityRepresenting3);
-            container.AddChild(entityRepresenting4);
-            container.AddChild(entityRepresenting5);
-            container.AddChild(entityRepresenting6);
-            container.AddChild(entityRepresenting7);
-            container.AddChild(entityRepresenting8);
-            container.AddChild(entityRepresenting9);
-            container.AddChild(entityRepresenting10);
-            container.AddChild(entityRepresenting11);
-            container.AddChild(entityRepresenting12);
-            entityRepresenting.shadowType = ShadowType.radial;
-            entityRepresenting.yPosition = barLength / 2f - barWidth / 2f;
+            container.zScale = container.yScale = container.xScale = 1f;
+            container.AddChild(bar1);
+            container.AddChild(bar2);
+            container.AddChild(bar3);
+            container.AddChild(bar4);
+            container.AddChild(bar5);
+            container.AddChild(bar6);
+            container.AddChild(bar7);
+            container.AddChild(bar8);
+            container.AddChild(bar9);
+            container.AddChild(bar10);
+            container.AddChild(bar11);
+            container.AddChild(bar12);
+            bar1.shadowType = ShadowType.radial;
+            bar1.yPosition = barLength / 2f - barWidth / 2f;
             // The twelve bars are the edges of a 31-unit cube frame: four along x (1–4), four
             // along y (5–8) and four along z (9–12), each inset by half a bar width so their ends
             // overlap at the corners.
-            entityRepresenting.zPosition = entityRepresenting.zPosition - (barLength - barWidth) / 2f;
-            entityRepresenting.zRotation = 90f;
-            entityRepresenting2.shadowType = ShadowType.radial;
-            entityRepresenting2.shadingType = ShadingType.radial;
-            entityRepresenting2.yPosition = -barLength / 2f + barWidth / 2f;
-            entityRepresenting2.zPosition = entityRepresenting2.zPosition - (barLength - barWidth) / 2f;
-            entityRepresenting2.zRotation = 90f;
-            entityRepresenting3.shadowType = ShadowType.radial;
-            entityRepresenting3.yPosition = barLength / 2f - barWidth / 2f;
-            entityRepresenting3.zPosition = entityRepresenting3.zPosition + (barLength - barWidth) / 2f;
-            entityRepresenting3.zRotation = 90f;
-            entityRepresenting4.shadowType = ShadowType.radial;
-            entityRepresenting4.shadingType = ShadingType.radial;
-            entityRepresenting4.yPosition = -barLength / 2f + barWidth / 2f;
-            entityRepresenting4.zPosition = entityRepresenting4.zPosition + (barLength - barWidth) / 2f;
-            entityRepresenting4.zRotation = 90f;
-            entityRepresenting5.shadowType = ShadowType.radial;
-            entityRepresenting5.xPosition = -barLength / 2f + barWidth / 2f;
-            entityRepresenting5.zPosition = entityRepresenting5.zPosition - (barLength - barWidth) / 2f;
-            entityRepresenting6.shadowType = ShadowType.radial;
-            entityRepresenting6.xPosition = barLength / 2f - barWidth / 2f;
-            entityRepresenting6.zPosition = entityRepresenting6.zPosition - (barLength - barWidth) / 2f;
-            entityRepresenting7.shadowType = ShadowType.radial;
-            entityRepresenting7.xPosition = -barLength / 2f + barWidth / 2f;
-            entityRepresenting7.zPosition = entityRepresenting7.zPosition + (barLength - barWidth) / 2f;
-            entityRepresenting8.shadowType = ShadowType.radial;
-            entityRepresenting8.xPosition = barLength / 2f - barWidth / 2f;
-            entityRepresenting8.zPosition = entityRepresenting8.zPosition + (barLength - barWidth) / 2f;
-            entityRepresenting9.shadowType = ShadowType.radial;
-            entityRepresenting9.xPosition = -barLength / 2f + barWidth / 2f;
-            entityRepresenting9.yPosition = barLength / 2f - barWidth / 2f;
-            entityRepresenting9.zPosition = entityRepresenting9.zPosition;
-            entityRepresenting9.xRotation = 90f;
-            entityRepresenting10.shadowType = ShadowType.radial;
-            entityRepresenting10.xPosition = barLength / 2f - barWidth / 2f;
-            entityRepresenting10.yPosition = barLength / 2f - barWidth / 2f;
-            entityRepresenting10.zPosition = entityRepresenting10.zPosition;
-            entityRepresenting10.xRotation = 90f;
-            entityRepresenting11.shadowType = ShadowType.radial;
-            entityRepresenting11.xPosition = -barLength / 2f + barWidth / 2f;
-            entityRepresenting11.yPosition = -barLength / 2f + barWidth / 2f;
-            entityRepresenting11.zPosition = entityRepresenting11.zPosition;
-            entityRepresenting11.xRotation = 90f;
-            entityRepresenting12.shadowType = ShadowType.radial;
-            entityRepresenting12.xPosition = barLength / 2f - barWidth / 2f;
-            entityRepresenting12.yPosition = -barLength / 2f + barWidth / 2f;
-            entityRepresenting12.zPosition = entityRepresenting12.zPosition;
-            entityRepresenting12.xRotation = 90f;
-            container.tubeAngle = Levels.randomAngle;
+            bar1.zPosition = bar1.zPosition - (barLength - barWidth) / 2f;
+            bar1.zRotation = 90f;
+            bar2.shadowType = ShadowType.radial;
+            bar2.shadingType = ShadingType.radial;
+            bar2.yPosition = -barLength / 2f + barWidth / 2f;
+            bar2.zPosition = bar2.zPosition - (barLength - barWidth) / 2f;
+            bar2.zRotation = 90f;
+            bar3.shadowType = ShadowType.radial;
+            bar3.yPosition = barLength / 2f - barWidth / 2f;
+            bar3.zPosition = bar3.zPosition + (barLength - barWidth) / 2f;
+            bar3.zRotation = 90f;
+            bar4.shadowType = ShadowType.radial;
+            bar4.shadingType = ShadingType.radial;
+            bar4.yPosition = -barLength / 2f + barWidth / 2f;
+            bar4.zPosition = bar4.zPosition + (barLength - barWidth) / 2f;
+            bar4.zRotation = 90f;
+            bar5.shadowType = ShadowType.radial;
+            bar5.xPosition = -barLength / 2f + barWidth / 2f;
+            bar5.zPosition = bar5.zPosition - (barLength - barWidth) / 2f;
+            bar6.shadowType = ShadowType.radial;
+            bar6.xPosition = barLength / 2f - barWidth / 2f;
+            bar6.zPosition = bar6.zPosition - (barLength - barWidth) / 2f;
+            bar7.shadowType = ShadowType.radial;
+            bar7.xPosition = -barLength / 2f + barWidth / 2f;
+            bar7.zPosition = bar7.zPosition + (barLength - barWidth) / 2f;
+            bar8.shadowType = ShadowType.radial;
+            bar8.xPosition = barLength / 2f - barWidth / 2f;
+            bar8.zPosition = bar8.zPosition + (barLength - barWidth) / 2f;
+            bar9.shadowType = ShadowType.radial;
+            bar9.xPosition = -barLength / 2f + barWidth / 2f;
+            bar9.yPosition = barLength / 2f - barWidth / 2f;
+            bar9.zPosition = bar9.zPosition;
+            bar9.xRotation = 90f;
+            bar10.shadowType = ShadowType.radial;
+            bar10.xPosition = barLength / 2f - barWidth / 2f;
+            bar10.yPosition = barLength / 2f - barWidth / 2f;
+            bar10.zPosition = bar10.zPosition;
+            bar10.xRotation = 90f;
+            bar11.shadowType = ShadowType.radial;
+            bar11.xPosition = -barLength / 2f + barWidth / 2f;
+            bar11.yPosition = -barLength / 2f + barWidth / 2f;
+            bar11.zPosition = bar11.zPosition;
+            bar11.xRotation = 90f;
+            bar12.shadowType = ShadowType.radial;
+            bar12.xPosition = barLength / 2f - barWidth / 2f;
+            bar12.yPosition = -barLength / 2f + barWidth / 2f;
+            bar12.zPosition = bar12.zPosition;
+            bar12.xRotation = 90f;
+            container.tubeAngle = randomAngle;
             // One full turn over spinDuration. No repeat mode is set here.
-            container.zRotation = container.zRotation + 360 * (Levels.randomBool ? 1 : -1);
+            container.zRotation = container.zRotation + 360 * (randomBool ? 1 : -1);
             container.zRotationDuration = spinDuration;
             var container2 = CreateContainer();
-            container2.zScale = (container2.yScale = (container2.xScale = 1f));
+            container2.zScale = container2.yScale = container2.xScale = 1f;
             container2.AddChild(container);
             // Ping-pong scaling to 45% over 0.75 s, giving four shrink/grow pulses per 6-second
             // spin.
-            container2.zScaleEnd = (container2.yScaleEnd = (container2.xScaleEnd = container2.xScale * 0.45f));
-            container2.zScaleDuration = (container2.yScaleDuration = (container2.xScaleDuration = spinDuration / 8f));
-            container2.xScaleRepeatMode = (container2.yScaleRepeatMode = (container2.zScaleRepeatMode = RepeatMode.pingPong));
-            container2.xScaleCurve = (container2.yScaleCurve = (container2.zScaleCurve = EaseOutQuad));
-            container.animationDistance = (container2.animationDistance = 0f);
+            container2.zScaleEnd = container2.yScaleEnd = container2.xScaleEnd = container2.xScale * 0.45f;
+            container2.zScaleDuration = container2.yScaleDuration = container2.xScaleDuration = spinDuration / 8f;
+            container2.xScaleRepeatMode = container2.yScaleRepeatMode = container2.zScaleRepeatMode = RepeatMode.pingPong;
+            container2.xScaleCurve = container2.yScaleCurve = container2.zScaleCurve = EaseOutQuad;
+            container.animationDistance = container2.animationDistance = 0f;
         }
     }
 
     public static void SlalomLevel(){
         int segments = 25;
-        float[] array = new float[segments];
-        array[0] = (Levels.randomBool ? 0 : 180);
-        array[1] = (Levels.randomBool ? 0 : 180);
+        float[] openingAngles = new float[segments];
+        openingAngles[0] = (randomBool ? 0 : 180);
+        openingAngles[1] = (randomBool ? 0 : 180);
         for(int i = 2; i < segments; i++){
             // Never allows three openings on the same side in a row.
-            if (array[i - 2] == 0f && array[i - 1] == 0f){
-                array[i] = 180f;
-            }else if (array[i - 2] == 180f && array[i - 1] == 180f){
-                array[i] = 0f;
+            if (openingAngles[i - 2] == 0f && openingAngles[i - 1] == 0f){
+                openingAngles[i] = 180f;
+            }else if (openingAngles[i - 2] == 180f && openingAngles[i - 1] == 180f){
+                openingAngles[i] = 0f;
             }else{
-                array[i] = (Levels.randomBool ? 0 : 180);
+                openingAngles[i] = (randomBool ? 0 : 180);
             }
         }
 
-        int rotationDir = (Levels.randomBool? 1 : -1);
+        int rotationDir = (randomBool? 1 : -1);
         for(int j = 0; j < segments; j++){
             // Gaps shrink by one unit per segment, from 54 down to 31.
             z += ((j == 0)?0:(55 - j));
 
             var container = CreateContainer();
-            var entityRepresenting = CreateRing(180f, 1f, 0f, 1f);
-            container.AddChild(entityRepresenting);
-            entityRepresenting.tubeAngle = array[j];
-            entityRepresenting.topEnd = 4f;
-            entityRepresenting.topDuration = UnityEngine.Random.Range(0.5f, 1f);
-            entityRepresenting.topRepeatMode = RepeatMode.pingPong;
-            entityRepresenting.topCurve = EaseInOutQuad;
+            var ring = CreateRing(180f, 1f, 0f, 1f);
+            container.AddChild(ring);
+            ring.tubeAngle = openingAngles[j];
+            ring.topEnd = 4f;
+            ring.topDuration = UnityEngine.Random.Range(0.5f, 1f);
+            ring.topRepeatMode = RepeatMode.pingPong;
+            ring.topCurve = EaseInOutQuad;
             // A random phase for each segment so the edges do not pulse together.
-            entityRepresenting.animationDistance = UnityEngine.Random.Range(-10000, 10000);
+            ring.animationDistance = UnityEngine.Random.Range(-10000, 10000);
                 
             container.tubeAngleEnd = container.tubeAngle + 45 * rotationDir;
             container.tubeAngleDuration = 1f;
@@ -630,13 +628,13 @@ public partial class Levels{
         int groupCount = 4;
         int rippleCount = 2;
         int ringsPerRipple = 3;
-        int distanceOffset = (Levels.randomBool ? 10 : 70);
+        int distanceOffset = (randomBool ? 10 : 70);
 
         for (int i = 0; i < groupCount; i++){
             z += ((i == 0)? 0: 180);
-            float tubeAngle = Levels.randomAngle;
-            // Alternates the offset between 10 and 70 each group. The random seed on line 536 only
-            // picks the starting phase.
+            float tubeAngle = randomAngle;
+            // Alternates the offset between 10 and 70 each group. The random draw above only picks
+            // the starting phase.
             if(distanceOffset == 10) {
                 distanceOffset = 70;
             }else {
@@ -649,16 +647,16 @@ public partial class Levels{
             }
             for(int j = 0; j < rippleCount; j++){
                 for(int k=0;k<ringsPerRipple;k++){
-                    var entityRepresenting = CreateRing(360f, 1f, 0f, 8f);
-                    entityRepresenting.tubeAngle = (float)j * 360f / (float)rippleCount + tubeAngle;
-                    entityRepresenting.xPosition = 20f/3f;
-                    entityRepresenting.zScale = entityRepresenting.yScale = entityRepresenting.xScale = 0f;
-                    entityRepresenting.zScaleEnd = entityRepresenting.yScaleEnd = entityRepresenting.xScaleEnd = 2f;
-                    entityRepresenting.zScaleDuration = entityRepresenting.yScaleDuration = entityRepresenting.xScaleDuration = 10f;
-                    entityRepresenting.xScaleRepeatMode = entityRepresenting.yScaleRepeatMode = entityRepresenting.zScaleRepeatMode = RepeatMode.loop;
+                    var ring = CreateRing(360f, 1f, 0f, 8f);
+                    ring.tubeAngle = j * 360f / rippleCount + tubeAngle;
+                    ring.xPosition = 20f/3f;
+                    ring.zScale = ring.yScale = ring.xScale = 0f;
+                    ring.zScaleEnd = ring.yScaleEnd = ring.xScaleEnd = 2f;
+                    ring.zScaleDuration = ring.yScaleDuration = ring.xScaleDuration = 10f;
+                    ring.xScaleRepeatMode = ring.yScaleRepeatMode = ring.zScaleRepeatMode = RepeatMode.loop;
                     // Spreads the rings evenly over one 10-second loop (1000 units). With 3 rings
                     // they sit about 333 units apart.
-                    entityRepresenting.animationDistance = (float)k * (100f * entityRepresenting.xScaleDuration / (float)ringsPerRipple) + distanceOffset;
+                    ring.animationDistance = k * (100f * ring.xScaleDuration / ringsPerRipple) + distanceOffset;
                 }
             }
         }
@@ -678,43 +676,43 @@ public partial class Levels{
         // Starts with the fully stretched bell just below the tube floor: -21 - 4 = -25.
         float startY = -21f - bellHeightEnd / 2f;
         float pulseDuration = 0.5f;
-        float tubeAngle = Levels.randomAngle;
+        float tubeAngle = randomAngle;
         for (int i = 0; i < jellyfishCount; i++){
             z += ((i == 0)?0:50);
 
             var container = CreateContainer();
-            var entityRepresenting = CreateEllipsoid(bellWidth, bellWidth, bellWidth);
-            container.AddChild(entityRepresenting);
-            entityRepresenting.xScale = bellWidth;
-            entityRepresenting.xScaleEnd = bellWidthEnd;
-            entityRepresenting.xScaleDuration = pulseDuration;
-            entityRepresenting.xScaleRepeatMode = RepeatMode.pingPong;
-            entityRepresenting.xScaleCurve = EaseOutQuad;
-            entityRepresenting.yScale = bellHeight;
-            entityRepresenting.yScaleEnd = bellHeightEnd;
-            entityRepresenting.yScaleDuration = pulseDuration;
-            entityRepresenting.yScaleRepeatMode = RepeatMode.pingPong;
-            entityRepresenting.yScaleCurve = EaseOutQuad;
+            var bell = CreateEllipsoid(bellWidth, bellWidth, bellWidth);
+            container.AddChild(bell);
+            bell.xScale = bellWidth;
+            bell.xScaleEnd = bellWidthEnd;
+            bell.xScaleDuration = pulseDuration;
+            bell.xScaleRepeatMode = RepeatMode.pingPong;
+            bell.xScaleCurve = EaseOutQuad;
+            bell.yScale = bellHeight;
+            bell.yScaleEnd = bellHeightEnd;
+            bell.yScaleDuration = pulseDuration;
+            bell.yScaleRepeatMode = RepeatMode.pingPong;
+            bell.yScaleCurve = EaseOutQuad;
             for (int j = 0; j < tentacleCount; j++){
                 var container2 = CreateContainer();
-                container2.yRotation = (float)j * (360f / (float)tentacleCount);
+                container2.yRotation = j * (360f / tentacleCount);
                 for (int k = 0; k < tentacleSegments; k++){
                     // This runs once per segment, so the same tentacle container is added to the
                     // bell container ten times.
                     container.AddChild(container2);
-                    var entityRepresenting2 = CreateSphere(segmentSize);
-                    container2.AddChild(entityRepresenting2);
-                    entityRepresenting2.yPosition = -segmentGap - (segmentSize + segmentGap) * (float)k;
-                    entityRepresenting2.xPosition = bellWidth / 2f - 2f;
+                    var segment = CreateSphere(segmentSize);
+                    container2.AddChild(segment);
+                    segment.yPosition = -segmentGap - (segmentSize + segmentGap) * k;
+                    segment.xPosition = bellWidth / 2f - 2f;
                     // Tentacles follow the bell's width pulse, 2 units in from its rim.
-                    entityRepresenting2.xPositionEnd = bellWidthEnd / 2f - 2f;
-                    entityRepresenting2.xPositionDuration = pulseDuration;
-                    entityRepresenting2.xPositionRepeatMode = RepeatMode.pingPong;
-                    entityRepresenting2.xPositionCurve = EaseInOutQuad;
-                    entityRepresenting2.animationDistance = entityRepresenting2.animationDistance - 16 * k;
+                    segment.xPositionEnd = bellWidthEnd / 2f - 2f;
+                    segment.xPositionDuration = pulseDuration;
+                    segment.xPositionRepeatMode = RepeatMode.pingPong;
+                    segment.xPositionCurve = EaseInOutQuad;
+                    segment.animationDistance = segment.animationDistance - 16 * k;
                     if (k < tentacleSegments - 1){
                         // Only each tentacle's tip segment keeps its collider.
-                        entityRepresenting2.colliderType = ColliderType.none;
+                        segment.colliderType = ColliderType.none;
                     }
                 }
             }
@@ -727,7 +725,7 @@ public partial class Levels{
             container.tubeAngle = tubeAngle;
             // Each jellyfish sits 60 to 299 degrees round from the last, so consecutive ones never
             // line up.
-            tubeAngle += (float)UnityEngine.Random.Range(60, 300);
+            tubeAngle += UnityEngine.Random.Range(60, 300);
         }
     }
 
@@ -736,25 +734,25 @@ public partial class Levels{
         int ringCount = 4;
         float gap = 2.5f;
         // (40 - 12.5) / 4 = 6.875, giving four bands with five 2.5-unit gaps.
-        float ringHeight = (40f - gap * (float)(ringCount + 1)) / (float)ringCount;
+        float ringHeight = (40f - gap * (ringCount + 1)) / ringCount;
         for(int i = 0; i < gateCount; i++){
             z += ((i == 0)?0:250);
-            Levels.tubeAngle = 0f;
+            tubeAngle = 0f;
 
             var container = CreateContainer();
             container.yRotationEnd = -360f;
             container.yRotationDuration = 5f;
             container.animationDistance = UnityEngine.Random.Range(0f, 500f);
             for (int j = 0; j < ringCount; j++){
-                var entityRepresenting = CreateRing(180f, 20f, 1f, ringHeight);
-                container.AddChild(entityRepresenting);
-                entityRepresenting.shadingType = ShadingType.directional;
-                entityRepresenting.shadowType = ShadowType.directional;
-                entityRepresenting.xRotation = 90f;
+                var ring = CreateRing(180f, 20f, 1f, ringHeight);
+                container.AddChild(ring);
+                ring.shadingType = ShadingType.directional;
+                ring.shadowType = ShadowType.directional;
+                ring.xRotation = 90f;
                 // Each band is rotated a further 90°, so the half-rings face different ways as the
                 // gate spins.
-                entityRepresenting.zRotation = 360f / (float)ringCount * (float)j;
-                entityRepresenting.yPosition = 20f - gap - ringHeight / 2f - (gap + ringHeight) * (float)j;
+                ring.zRotation = 360f / ringCount * j;
+                ring.yPosition = 20f - gap - ringHeight / 2f - (gap + ringHeight) * j;
             }
         }
         z += 20f;
@@ -774,38 +772,38 @@ public partial class Levels{
             int dir = ((i % 2 == 0) ? 1 : -1);
             
             var container = CreateContainer();
-            container.tubeAngle = Levels.randomAngle;
+            container.tubeAngle = randomAngle;
             container.tubeAngleEnd = container.tubeAngle-360f * dir;
             // Later spirals spin faster: 12 s for the first, down to 7 s for the sixth.
             container.tubeAngleDuration = 12f-i;
 
             
             for (int j = 0; j < stepCount; j++){
-                float t = (float)j / ((float)stepCount - 1f);
+                float t = j / (stepCount - 1f);
                 if(dir == -1){
                     // Reverses the ramp so reverse-spinning spirals run from the inner end out to
                     // the wall.
                     t = 1f-t;
                 }
-                float yPosition = Mathf.Lerp(-20f + ballRadius, innerY, (t));
+                float yPosition = Mathf.Lerp(-20f + ballRadius, innerY, t);
 
                 for(int k = 0; k < armCount; k++){
-                    var entityRepresenting = CreateSphere(ballRadius * 2f);
-                    container.AddChild(entityRepresenting);
+                    var ball = CreateSphere(ballRadius * 2f);
+                    container.AddChild(ball);
                     // Keeps the ball at the current z, since the container itself was placed at an
                     // earlier z.
-                    entityRepresenting.zPosition = z - container.zPosition;
-                    entityRepresenting.yPosition = yPosition;
+                    ball.zPosition = z - container.zPosition;
+                    ball.yPosition = yPosition;
 
                     // Balls whose lower edge is above -15, that is well off the wall, are
                     // decorative and have no collider.
                     if(yPosition - ballRadius > -15f) {
-                        entityRepresenting.colliderType = ColliderType.none;
+                        ball.colliderType = ColliderType.none;
                     }
 
                     // Steps the global placement angle by 90° per arm, so after four arms it is
                     // back where it started.
-                    tubeAngle += 360f / (float)armCount * dir;
+                    tubeAngle += 360f / armCount * dir;
                 }
                 // Each step twists the arms 4° and advances 1 unit, tracing the spiral over 25
                 // steps.
