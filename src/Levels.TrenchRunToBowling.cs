@@ -72,47 +72,47 @@ public partial class Levels
         // it.
         container.animationDistance = 30f - 30f;
 
-        TubeObject ring_500X = CreateRing(170, 2, 0, 1);
-        container.AddChild(ring_500X);
+        TubeObject rail = CreateRing(170, 2, 0, 1);
+        container.AddChild(rail);
 
-        TubeObject container_100X = CreateContainer();
-        container.AddChild(container_100X);
-        container_100X.xScale = container_100X.yScale = container_100X.zScale = 0.4f;
-        container_100X.yPosition = 16f;
+        TubeObject gunContainer = CreateContainer();
+        container.AddChild(gunContainer);
+        gunContainer.xScale = gunContainer.yScale = gunContainer.zScale = 0.4f;
+        gunContainer.yPosition = 16f;
 
         // The gun swings across the full arc of the parent ring, from minus half the arc to plus
         // half the arc.
-        container_100X.tubeAngle = -ring_500X.arc / 2f;
-        container_100X.tubeAngleEnd = ring_500X.arc / 2f;
-        container_100X.tubeAngleDuration = UnityEngine.Random.Range(1.5f, 2.25f);
-        container_100X.tubeAngleRepeatMode = RepeatMode.pingPong;
-        container_100X.tubeAngleCurve = Linear;
+        gunContainer.tubeAngle = -rail.arc / 2f;
+        gunContainer.tubeAngleEnd = rail.arc / 2f;
+        gunContainer.tubeAngleDuration = UnityEngine.Random.Range(1.5f, 2.25f);
+        gunContainer.tubeAngleRepeatMode = RepeatMode.pingPong;
+        gunContainer.tubeAngleCurve = Linear;
         // The random trigger distance, possibly negative, staggers when the swing begins relative
         // to the player.
-        container_100X.animationDistance = UnityEngine.Random.Range(-10000, 10000);
+        gunContainer.animationDistance = UnityEngine.Random.Range(-10000, 10000);
 
-        TubeObject c500 = CreateCube(1, 3, 2.5f);
-        container_100X.AddChild(c500);
-        c500.yPosition = 4f;
+        TubeObject cube = CreateCube(1, 3, 2.5f);
+        gunContainer.AddChild(cube);
+        cube.yPosition = 4f;
 
-        TubeObject cy0 = CreateCylinder(4, 10, 4);
-        container_100X.AddChild(cy0);
-        cy0.yPosition = -2.5f;
+        TubeObject wideCylinder = CreateCylinder(4, 10, 4);
+        gunContainer.AddChild(wideCylinder);
+        wideCylinder.yPosition = -2.5f;
 
-        TubeObject cy1 = CreateCylinder(1, 10, 1);
-        container_100X.AddChild(cy1);
+        TubeObject thinCylinder = CreateCylinder(1, 10, 1);
+        gunContainer.AddChild(thinCylinder);
         // The thin cylinder sits a full cylinder length below the wide one, stacking the barrel
         // downward.
-        cy1.yPosition = -2.5f - 10f;
+        thinCylinder.yPosition = -2.5f - 10f;
 
         TubeObject s = CreateSphere(3);
-        container_100X.AddChild(s);
+        gunContainer.AddChild(s);
         // The sphere sits 5 units below the thin cylinder, at the barrel tip.
         s.yPosition = -2.5f - 10f - 5f;
 
 
         TubeObject ring = CreateRing(360, 5, 0, 40 * 0.05f);
-        container_100X.AddChild(ring);
+        gunContainer.AddChild(ring);
         ring.xRotation = 90;
         ring.yPosition = -18f;
         // The ring loops from the tip down to -100 each half second, giving a repeating shot
@@ -136,37 +136,37 @@ public partial class Levels
     public static void RouletteLevel()
     {
         // This level starts by picking a number between 0 and 5 for one of the rings to go through
-        int rings_6X = 6;
+        int ringCount = 6;
         float startlength = 600f;
 
         float rad = 2f;
 
         // The crossing ring index is drawn from 0..5, matching one of the six rings built below.
-        int crossingRing_5X = UnityEngine.Random.Range(0, rings_6X);
+        int crossingRing = UnityEngine.Random.Range(0, ringCount);
 
         // The level's tube angle snaps to a multiple of 60 degrees so the ring slots line up with
         // the tunnel angle.
-        tubeAngle = UnityEngine.Random.Range(0, rings_6X) * (360f / rings_6X);
+        tubeAngle = UnityEngine.Random.Range(0, ringCount) * (360f / ringCount);
 
         // Build a container for the level
-        TubeObject container_100X = CreateContainer();
-        container_100X.zPositionEnd = container_100X.zPosition + startlength;
-        container_100X.zPositionDuration = startlength / 100;
-        container_100X.zPositionRepeatMode = RepeatMode.triggeredOnce;
+        TubeObject container = CreateContainer();
+        container.zPositionEnd = container.zPosition + startlength;
+        container.zPositionDuration = startlength / 100;
+        container.zPositionRepeatMode = RepeatMode.triggeredOnce;
 
-        container_100X.animationDistance = 30f - 10f;
+        container.animationDistance = 30f - 10f;
 
-        for (int i = 0; i < rings_6X; i++)
+        for (int i = 0; i < ringCount; i++)
         {
 
             // Build each ring for the level
-            TubeObject g = CreateRing(360 / rings_6X - 10, 18, 0, 2);
-            container_100X.AddChild(g);
+            TubeObject g = CreateRing(360 / ringCount - 10, 18, 0, 2);
+            container.AddChild(g);
 
-            g.tubeAngle = 360 / rings_6X * i;
+            g.tubeAngle = 360 / ringCount * i;
 
             // Make it rise if it's the crossing ring
-            if (i == crossingRing_5X)
+            if (i == crossingRing)
             {
                 g.yPositionEnd = 40f;
                 g.yPositionDuration = 0.25f;
@@ -178,22 +178,22 @@ public partial class Levels
 
             // Add a small ring for every ring
             TubeObject r2 = CreateRing(5, 8, 0, 4);
-            container_100X.AddChild(r2);
+            container.AddChild(r2);
 
             r2.zPosition -= 3f;
             // Small rings are offset by half a slot (30 degrees), placing them in the gaps between
             // the big rings.
-            r2.tubeAngle = 360 / rings_6X * i + 180 / rings_6X;
+            r2.tubeAngle = 360 / ringCount * i + 180 / ringCount;
         }
 
         // Build the center ring that pushes the ball up
         TubeObject gX = CreateRing(360, 10 - 1, 8, 4);
-        container_100X.AddChild(gX);
+        container.AddChild(gX);
         gX.zPosition -= 3f;
 
         // Build the ball
         TubeObject b = CreateSphere(rad * 2);
-        container_100X.AddChild(b);
+        container.AddChild(b);
 
         // The ball rests with its surface at height 11, just above the center ring.
         b.yPosition = 11 - rad;
@@ -201,7 +201,7 @@ public partial class Levels
 
         // The ball spins four full turns plus the offset of the crossing ring, so it ends over
         // that ring. With index 2 it travels 1440 + 120 = 1560 degrees.
-        b.tubeAngleEnd += crossingRing_5X * (360 / rings_6X);
+        b.tubeAngleEnd += crossingRing * (360 / ringCount);
         b.tubeAngleEnd += 360 * 4;
         b.tubeAngleDuration = 6;
         b.tubeAngleRepeatMode = RepeatMode.triggeredOnce;
@@ -224,14 +224,14 @@ public partial class Levels
         tubeAngle = 0;
 
         // Create a parent container for everything
-        TubeObject container_100X = CreateContainer();
+        TubeObject container = CreateContainer();
 
-        container_100X.zPositionEnd = container_100X.zPosition + startlength;
-        container_100X.zPositionDuration = startlength / 100;
-        container_100X.zPositionRepeatMode = RepeatMode.triggeredOnce;
+        container.zPositionEnd = container.zPosition + startlength;
+        container.zPositionDuration = startlength / 100;
+        container.zPositionRepeatMode = RepeatMode.triggeredOnce;
         // The trigger distance is offset by half the ring spacing so the container starts moving
         // once the player is between the two cannons.
-        container_100X.animationDistance = -30 + ringSize / 2;
+        container.animationDistance = -30 + ringSize / 2;
 
         // Build two cannons
         for (int side = 0; side < 2; side++)
@@ -242,7 +242,7 @@ public partial class Levels
 
             // Build a container for each side
             TubeObject childContainer = CreateContainer();
-            container_100X.AddChild(childContainer);
+            container.AddChild(childContainer);
 
 
             // Build the big octagon backing
@@ -365,29 +365,29 @@ public partial class Levels
     {
         // Level 5 Run and Squeeze
 
-        int levelcount_6X = 6;
+        int levelCount = 6;
 
-        int ringsPerZ_7X = 7;
+        int ringsPerSpring = 7;
 
         float ringSize = 0.5f;
         float gap = 0.5f;
 
-        for (int i = 0; i < levelcount_6X; i++)
+        for (int i = 0; i < levelCount; i++)
         {
             // Each section after the first is placed 100 units further along.
             z += i == 0 ? 0 : 100;
 
             tubeAngle = 0;
 
-            int blah = randomBool ? 1 : -1;
+            int direction = randomBool ? 1 : -1;
 
-            TubeObject container_100X = CreateContainer();
+            TubeObject container = CreateContainer();
             TubeObject childContainer = CreateContainer();
 
             // With seven rings of 0.5 and six gaps of 0.5 the spring stack is 6.5 units tall.
-            float totalHeight = ringSize * ringsPerZ_7X + gap * (ringsPerZ_7X - 1);
+            float totalHeight = ringSize * ringsPerSpring + gap * (ringsPerSpring - 1);
 
-            for (int j = 0; j < ringsPerZ_7X; j++)
+            for (int j = 0; j < ringsPerSpring; j++)
             {
                 TubeObject spring = CreateRing(360, 4, 0, ringSize, 40);
 
@@ -396,18 +396,18 @@ public partial class Levels
                 spring.xRotation = 90;
 
                 spring.xScale = spring.yScale = 0.5f;
-                // Integer division makes ringsPerZ_7X/2 equal 3, so ring indices map to offsets
+                // Integer division makes ringsPerSpring/2 equal 3, so ring indices map to offsets
                 // -3..3 around the middle.
-                spring.yPosition = ringSize / 2 + (gap + ringSize) * (j-ringsPerZ_7X/2);
+                spring.yPosition = ringSize / 2 + (gap + ringSize) * (j-ringsPerSpring/2);
 
                 // The end offsets spread the rings by 4 units each, stretching the spring.
-                spring.yPositionEnd = gap * 8 * (j - ringsPerZ_7X / 2);
+                spring.yPositionEnd = gap * 8 * (j - ringsPerSpring / 2);
                 spring.yPositionDuration = 0.25f;
                 spring.yPositionRepeatMode = RepeatMode.pingPong;
                 spring.yPositionCurve = EaseInOutQuad;  
             }
 
-            container_100X.AddChild(childContainer);
+            container.AddChild(childContainer);
 
             // The stack bounces between the floor and ceiling, staying inside a 40-unit tunnel.
             childContainer.yPosition = -20 + totalHeight;
@@ -416,40 +416,40 @@ public partial class Levels
             childContainer.yPositionRepeatMode = RepeatMode.pingPong;
             childContainer.yPositionCurve = EaseInOutQuad;
 
-            container_100X.tubeAngle = randomAngle;
-            container_100X.tubeAngleEnd = container_100X.tubeAngle + 360 * blah;
+            container.tubeAngle = randomAngle;
+            container.tubeAngleEnd = container.tubeAngle + 360 * direction;
             // The whole spring turns once every 9 seconds, 18 bounce durations.
-            container_100X.tubeAngleDuration = childContainer.yPositionDuration * 18f;
+            container.tubeAngleDuration = childContainer.yPositionDuration * 18f;
         }
     }
 
     // Level Six: Squeeze Rings
     public static void SqueezeRingsLevel()
     {
-        int levelcount_6X = 6;
+        int levelCount = 6;
 
-        float r_10X = 10;
+        float radius = 10;
 
-        float barWidth_2X = 2;
+        float barWidth = 2;
 
-        float squeezeDist_5X = 5;
+        float squeezeDepth = 5;
 
         // Ring sizes are divided by the scaler here and multiplied back after scaling, so the
         // final bar width and depth stay at 2 and 5.
-        float scaler = r_10X / 20;
+        float scaler = radius / 20;
 
-        for (int i = 0; i < levelcount_6X; i++)
+        for (int i = 0; i < levelCount; i++)
         {
             z += i == 0 ? 0 : 100;
 
             tubeAngle = randomAngle;
 
-            int blah2 = randomBool ? 1 : -1;
+            int direction = randomBool ? 1 : -1;
 
             for (int j = 0; j < 6; j++)
             {
                 TubeObject c = CreateContainer();
-                TubeObject g = CreateRing(360, barWidth_2X / scaler, 0, squeezeDist_5X / scaler);
+                TubeObject g = CreateRing(360, barWidth / scaler, 0, squeezeDepth / scaler);
 
                 c.AddChild(g);
 
@@ -467,7 +467,7 @@ public partial class Levels
 
                 // Six containers spaced 60 degrees cover the full circle and rotate together.
                 c.tubeAngle += 60 * j;
-                c.tubeAngleEnd = c.tubeAngle + 360 * blah2;
+                c.tubeAngleEnd = c.tubeAngle + 360 * direction;
                 c.tubeAngleDuration = 12;
             }
         }
@@ -476,20 +476,20 @@ public partial class Levels
     // Level Seven: Nails
     public static void NailsLevel()
     {
-        int x = 24;
+        int nailCount = 24;
         float nailLength = 30f;
-        float r3 = 2;
-        float rw = 10;
+        float nailWidth = 2;
+        float ringWidth = 10;
         float nailSeparation = 1f;
         float distance = 30;
 
         tubeAngle = 0;
 
 
-        float tubeAngl = 0;
+        float nailAngle = 0;
         float angleDir = 1;
 
-        for (int i = 0; i < x; i++)
+        for (int i = 0; i < nailCount; i++)
         {
             z += i == 0 ? 0 : distance;
 
@@ -497,22 +497,22 @@ public partial class Levels
             // degrees further that way.
             if (i % 3 == 0)
             {
-                tubeAngl = randomAngle;
+                nailAngle = randomAngle;
                 angleDir = randomBool ? 1 : -1;
             }
 
             else
             {
-                tubeAngl += 1 * 30 * angleDir;
+                nailAngle += 1 * 30 * angleDir;
             }
 
-            TubeObject nail = CreatePyramid(r3, nailLength, r3);
+            TubeObject nail = CreatePyramid(nailWidth, nailLength, nailWidth);
             nail.zRotation = 180;
 
             TubeObject ring = CreateRing(360, 20, 0, nailSeparation);
 
             ring.xRotation = 90;
-            ring.xScale = ring.yScale = rw / 40;
+            ring.xScale = ring.yScale = ringWidth / 40;
 
             // The ring sits right above the nail's base, touching it.
             ring.yPosition = nail.yPosition + nailLength / 2 + nailSeparation / 2;
@@ -524,7 +524,7 @@ public partial class Levels
             TubeObject container = CreateContainer();
             container.AddChild(t2);
 
-            container.tubeAngle = tubeAngl;
+            container.tubeAngle = nailAngle;
 
             // The nail drops from nailLength+10 to half of that, then the inner container plunges
             // down.
@@ -556,14 +556,14 @@ public partial class Levels
 
         tubeAngle = 0;
 
-        float tubeAngl = 0;
+        float crystalAngle = 0;
 
         for (int i = 0; i < pillarCount; i++)
         {
             // Spacing shrinks by 5 per pillar: 75, 70, ... down to 10 for the last one.
             z += i == 0 ? 0 : 80 - i * 5;
 
-            tubeAngl += (UnityEngine.Random.Range(60, 180));
+            crystalAngle += (UnityEngine.Random.Range(60, 180));
 
             TubeObject container = CreateContainer();
 
@@ -646,7 +646,7 @@ public partial class Levels
                 baseContainer.yRotation = angle;
             }
 
-            container.tubeAngle = tubeAngl;
+            container.tubeAngle = crystalAngle;
 
             container.yPosition = -40;
 
@@ -673,7 +673,7 @@ public partial class Levels
 
             tubeAngle += UnityEngine.Random.Range(60, 300);
 
-            int blah = randomBool ? 1 : -1;
+            int direction = randomBool ? 1 : -1;
 
             for (int j = 0; j < marblesPerLevel; j++)
             {
@@ -683,8 +683,8 @@ public partial class Levels
 
                 // Marbles are spaced 12 degrees apart and all make one full turn in the reverse
                 // direction.
-                sphere.tubeAngle += 12 * j * blah;
-                sphere.tubeAngleEnd = sphere.tubeAngle - 360 * blah;
+                sphere.tubeAngle += 12 * j * direction;
+                sphere.tubeAngleEnd = sphere.tubeAngle - 360 * direction;
 
                 // Later marbles are faster: durations run 1.96, 1.72, 1.48, 1.24, 1.0 seconds.
                 sphere.tubeAngleDuration = 1f + (marblesPerLevel - j - 1) * 0.24f;
@@ -702,15 +702,15 @@ public partial class Levels
     {
         int total = 3;
 
-        float length_28X = 28;
+        float coreLength = 28;
 
         // Small cubes fill the 12-unit wall margin left by the 28-unit core; each is 6 units.
-        float smallCubeSize = (40 - length_28X) / 2;
-        float smallCubeHeight = (40 - length_28X) / 2;
+        float smallCubeSize = (40 - coreLength) / 2;
+        float smallCubeHeight = (40 - coreLength) / 2;
 
-        for (int z_8X = 0; z_8X < total; z_8X++)
+        for (int sphereIndex = 0; sphereIndex < total; sphereIndex++)
         {
-            z += z_8X == 0 ? 0 : 225;
+            z += sphereIndex == 0 ? 0 : 225;
 
             TubeObject container = CreateContainer();
             TubeObject container2 = CreateContainer();
@@ -721,9 +721,9 @@ public partial class Levels
 
             for (int i = 0; i < 3; i++)
             {
-                TubeObject container4_2X = CreateContainer();
+                TubeObject container4 = CreateContainer();
 
-                container3.AddChild(container4_2X);
+                container3.AddChild(container4);
 
                 for (int j = 0; j < 3; j++)
                 {
@@ -736,8 +736,8 @@ public partial class Levels
                         TubeObject cube1 = CreateCube(smallCubeHeight,
                             smallCubeSize, smallCubeSize);
 
-                        container4_2X.AddChild(cube2);
-                        container4_2X.AddChild(cube1);
+                        container4.AddChild(cube2);
+                        container4.AddChild(cube1);
 
                         cube2.tubeAngle = cube1.tubeAngle = j * 360 / 3;
 
@@ -746,7 +746,7 @@ public partial class Levels
                     }
                 }
 
-                container4_2X.xRotation = i * 360 / 3;
+                container4.xRotation = i * 360 / 3;
             }
 
             container3.tubeAngle = container2.tubeAngle = container.tubeAngle = randomAngle;
