@@ -353,13 +353,12 @@ public partial class Levels {
 				float offy = size * Mathf.Sin(Mathf.Deg2Rad * 60);
 				// Centres the rows vertically. Row 0 is at +4 * 7.70 ≈ 30.8, and row 8 is at the
 				// negative of that.
-				float fff = (((gridSpacing - 1) * 0.5f) * offy) - yy * offy;
+				float y = (((gridSpacing - 1) * 0.5f) * offy) - yy * offy;
 				for (int xx = 0; xx < gridSpacing; xx++) {
 					float midRadius = 20 - size / 2;
 					float outRadius = midRadius + ringDepth;
 					// Odd rows shift by half a cell to complete the hex grid.
 					float x = -20 - (size * gridSpacing / 2f - size / 2f) + size * 0.75f + xx * size - (yy % 2 == 0 ? 0 : size / 2f);
-					float y = fff;
 					// Drops cells whose centre, after the container offset, lies more than 20 +
 					// size/2 ≈ 24.4 from the tube axis.
 					if (new Vector2(x + offsetX, y + offsetY).magnitude > 20 + size / 2) {
@@ -763,17 +762,17 @@ public partial class Levels {
 			tubeAngle += UnityEngine.Random.Range(60, 300);
 			// The ring starts as a zero arc. It opens to 330 degrees and doubles its depth in 0.5
 			// s when triggered.
-			TubeObject yeah = CreateRing(0, 16, 0, 0, 55);
-			yeah.arcEnd = 330;
-			yeah.arcDuration = 0.5f;
-			yeah.arcRepeatMode = RepeatMode.triggeredOnce;
-			yeah.arcCurve = EaseOutQuad;
-			yeah.zScaleEnd = 2;
-			yeah.zScaleDuration = 0.5f;
-			yeah.zScaleRepeatMode = RepeatMode.triggeredOnce;
-			yeah.zScaleCurve = EaseOutQuad;
+			TubeObject ring = CreateRing(0, 16, 0, 0, 55);
+			ring.arcEnd = 330;
+			ring.arcDuration = 0.5f;
+			ring.arcRepeatMode = RepeatMode.triggeredOnce;
+			ring.arcCurve = EaseOutQuad;
+			ring.zScaleEnd = 2;
+			ring.zScaleDuration = 0.5f;
+			ring.zScaleRepeatMode = RepeatMode.triggeredOnce;
+			ring.zScaleCurve = EaseOutQuad;
 			// The trigger moves closer as the gaps shrink, by the same 10 per level.
-			yeah.animationDistance = 135 - k * 10;
+			ring.animationDistance = 135 - k * 10;
 		}
 	}
 

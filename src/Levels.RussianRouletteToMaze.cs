@@ -149,8 +149,7 @@ public partial class Levels
 
         int rotateDir = randomBool ? 1 : -1;
 
-        // i is a float so that i / (numRings - 1) on line 137 is float division, running from 0 to
-        // 1.
+        // i is a float so that i / (numRings - 1) below is float division, running from 0 to 1.
         for (float i = 0; i < numRings; i++)
         {
             z += (i == 0 ? 0 : intraLevelZSpace);
@@ -219,7 +218,7 @@ public partial class Levels
         int pillarsPerLayer = 14;
 
         // The pillars split a 40-wide span evenly: with 14 pillars each slot is about 2.86 wide,
-        // and line 200 fills 70% of it.
+        // and each pillar below fills 70% of it.
         float pillarWidth = 40f / pillarsPerLayer;
 
         System.Func<float, float> outCurve = EaseInOutQuad;
@@ -240,7 +239,7 @@ public partial class Levels
                 // The pillar is raised 20 inside a container lowered by 20, so the container's x
                 // rotation pivots at the pillar's base.
                 pillar.yPosition = 20;
-                container.tubeAngle = pillarAngle; ;
+                container.tubeAngle = pillarAngle;
                 container.yPosition = -20;
                 // Slot centres run from -20 + width/2 to 20 - width/2 over the 40-wide span.
                 container.xPosition = -20 + (pillarWidth / 2) + (p * pillarWidth);

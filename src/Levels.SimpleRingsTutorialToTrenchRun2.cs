@@ -48,23 +48,22 @@ public partial class Levels
 
     public static void EvilGrin()
     {
-        TubeObject part = null;
         TubeObject eye1 = null;
         TubeObject eye2 = null;
+        TubeObject mouth = null;
 
         // Steps back 200 so the face is built behind the current cursor, then moves 400 forward
         // past it.
         z -= 200;
 
-        part = CreateRing(32, 18, 3, 5);
-        part.tubeAngle = 290;
+        eye1 = CreateRing(32, 18, 3, 5);
+        eye1.tubeAngle = 290;
 
-        eye1 = CreateRing(29, 18, 3, 5);
-        eye1.tubeAngle = 70;
+        eye2 = CreateRing(29, 18, 3, 5);
+        eye2.tubeAngle = 70;
 
-        //mouth
-        eye2 = CreateRing(150, 5, 3, 5);
-        eye2.tubeAngle = 180;
+        mouth = CreateRing(150, 5, 3, 5);
+        mouth.tubeAngle = 180;
 
         // Net advance for this section is +200 (−200 then +400).
         z += 400;
@@ -88,7 +87,7 @@ public partial class Levels
             // centerLength 5 it receives 16, 15 and 1.
             var container0 = CreateRing(360, 20 - sideLength, 20 - centerLength, centerLength - sideLength);
 
-            var container1 = CreateContainer(); ;
+            var container1 = CreateContainer();
             // The whole set of balls for this bar hangs from container1, so one random angle
             // rotates the entire cradle.
             container1.tubeAngle = UnityEngine.Random.Range(0, 360);
@@ -418,14 +417,12 @@ public partial class Levels
 
             // (40 − 1.25) / 5 = 7.75, so the pulse layer ping-pongs between scale 1 and 7.75.
             float pulseLayerScale = (40 - cableOffset) / (pulseLayerHeight * 2);
-            // cable and cableContainer are the same object; both names set the same fields.
-            TubeObject cable = cableContainer;
             cableContainer.xScale = cableContainer.yScale = cableContainer.zScale = 1;
-            cable.xScaleEnd = cableContainer.yScaleEnd = cableContainer.zScaleEnd = pulseLayerScale;
+            cableContainer.xScaleEnd = cableContainer.yScaleEnd = cableContainer.zScaleEnd = pulseLayerScale;
             // A quarter of the slide time: 6 × 0.25 = 1.5.
-            cable.xScaleDuration = cableContainer.yScaleDuration = cableContainer.zScaleDuration = (mechWallLength / 100) * 0.25f;
-            cable.xScaleRepeatMode = cableContainer.yScaleRepeatMode = cableContainer.zScaleRepeatMode = RepeatMode.pingPong;
-            cable.xScaleCurve = cableContainer.yScaleCurve = cableContainer.zScaleCurve = Linear;
+            cableContainer.xScaleDuration = cableContainer.yScaleDuration = cableContainer.zScaleDuration = (mechWallLength / 100) * 0.25f;
+            cableContainer.xScaleRepeatMode = cableContainer.yScaleRepeatMode = cableContainer.zScaleRepeatMode = RepeatMode.pingPong;
+            cableContainer.xScaleCurve = cableContainer.yScaleCurve = cableContainer.zScaleCurve = Linear;
             cableContainer.animationDistance = 0;
 
             TubeObject pulseContainer = CreateContainer();
@@ -502,12 +499,11 @@ public partial class Levels
                 // apart in x. The sign alternates with j.
                 parent.zRotation = j >= 2 ? 90 : 0;
 
-                TubeObject parent2 = parent;
-                // parent2 aliases parent; the scale grows from 0.25 to 1 over dropMax / 100 = 1.
+                // The scale grows from 0.25 to 1 over dropMax / 100 = 1.
                 parent.zScale = parent.yScale = parent.xScale = 0.25f;
-                parent2.zScaleEnd = parent2.yScaleEnd = parent2.xScaleEnd = 1f;
-                parent2.zScaleDuration = parent2.yScaleDuration = parent2.xScaleDuration = dropMax / 100;
-                parent2.zScaleRepeatMode = parent2.yScaleRepeatMode = parent2.xScaleRepeatMode = RepeatMode.triggeredOnce;
+                parent.zScaleEnd = parent.yScaleEnd = parent.xScaleEnd = 1f;
+                parent.zScaleDuration = parent.yScaleDuration = parent.xScaleDuration = dropMax / 100;
+                parent.zScaleRepeatMode = parent.yScaleRepeatMode = parent.xScaleRepeatMode = RepeatMode.triggeredOnce;
                 parent.xScaleCurve = parent.yScaleCurve = parent.zScaleCurve = EaseInQuad;
 
                 if (j >= 2)
@@ -1070,7 +1066,7 @@ public partial class Levels
 
         float gapSize = 30;
 
-        float dividerLength = (float)totalLevelLength / (float)dividerCount;
+        float dividerLength = (float)totalLevelLength / dividerCount;
         // 900 / (900/35) may round down to 34 in float arithmetic, so the count can be one short
         // of 35.
         int trenchCount = (int)(totalLevelLength / dividerLength);

@@ -396,7 +396,7 @@ public partial class Levels {
         
         // The angle is drawn from one of two bands, 0.8..2.51 rad or 3.77..5.65 rad. This keeps
         // the end point off both the start at the floor and the point straight opposite.
-        float angle = randomBool ? Random.Range(0.8f, 4f*Mathf.PI/5f) : Random.Range((float)(6*Mathf.PI/5), (float)(9*Mathf.PI/5));
+        float angle = randomBool ? Random.Range(0.8f, 4f*Mathf.PI/5f) : Random.Range(6*Mathf.PI/5, 9*Mathf.PI/5);
         cube.xPositionEnd = Mathf.Sin(angle) * radius;
         cube.yPositionEnd = Mathf.Cos(angle) * radius;
         // The end position is a point on the circle of the given radius. Negating the angle in
