@@ -451,9 +451,9 @@ public partial class Levels {
 				pillar.yPositionEnd = add.y;
 				pillar.zPositionEnd = add.z;
 				pillar.yScaleEnd = pillar.yScale * otherboxscale;
-				pillar.xPositionDuration = (pillar.yPositionDuration = (pillar.zPositionDuration = (pillar.yScaleDuration = 1.5f)));
-				pillar.xPositionRepeatMode = (pillar.yPositionRepeatMode = (pillar.zPositionRepeatMode = (pillar.yScaleRepeatMode = RepeatMode.pingPong)));
-				pillar.xPositionCurve = (pillar.yPositionCurve = (pillar.zPositionCurve = (pillar.yScaleCurve = EaseOutExpo)));
+				pillar.xPositionDuration = pillar.yPositionDuration = pillar.zPositionDuration = pillar.yScaleDuration = 1.5f;
+				pillar.xPositionRepeatMode = pillar.yPositionRepeatMode = pillar.zPositionRepeatMode = pillar.yScaleRepeatMode = RepeatMode.pingPong;
+				pillar.xPositionCurve = pillar.yPositionCurve = pillar.zPositionCurve = pillar.yScaleCurve = EaseOutExpo;
 				pillar.animationDistance = -5 + pillar.zPosition;
 				// point the cylinders outwards
 				Vector3 axisVector = Vector3.zero;
