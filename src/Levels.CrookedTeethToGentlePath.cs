@@ -153,7 +153,7 @@ public partial class Levels
             // next box at least a quarter turn away from the last.
             if (tubeAngleDynamism == 0)
             {
-                tubeAngle += UnityEngine.Random.Range(90f, 270f);
+                tubeAngle += Random.Range(90f, 270f);
             }
             else
             {
@@ -547,7 +547,7 @@ public partial class Levels
         for (int i = 0; i < numberOfPairsOfMice; i++)
         {
             z += 20 + intraLevelZSpacingIncrement / 10;
-            tubeAngle += UnityEngine.Random.Range(60f, 300f);
+            tubeAngle += Random.Range(60f, 300f);
 
             TubeObject container1 = CreateContainer();
             // The mice charge 400 units back toward the player once triggered.
@@ -625,9 +625,9 @@ public partial class Levels
 
         for (int i = 0; i < numberOfLevels; i++)
         {
-            z += i == 0 ? 0 : UnityEngine.Random.Range(95, 110) + intraLevelZSpacingIncrement;
+            z += i == 0 ? 0 : Random.Range(95, 110) + intraLevelZSpacingIncrement;
 
-            float duration = UnityEngine.Random.Range(5, 10);
+            float duration = Random.Range(5, 10);
             // Taken before RandomizeTubeAngle so the container and its rings use the same
             // direction with opposite signs.
             float direction = randomRotation;
@@ -664,7 +664,7 @@ public partial class Levels
 
         for (int i = 0; i < numberOfDoors; i++)
         {
-            z += i == 0 ? 0 : UnityEngine.Random.Range(60, 100);
+            z += i == 0 ? 0 : Random.Range(60, 100);
             RandomizeTubeAngle();
 
             // Half the doors pulse 50 units later, which flips which segments are open when the
@@ -760,7 +760,7 @@ public partial class Levels
             passage.RemoveAt(0);
             // The integer overload picks an index from 1 to 3 in the list that now holds five
             // doors.
-            int rareDoorIndex = UnityEngine.Random.Range(1, numberOfGatesPerSegment - 2);
+            int rareDoorIndex = Random.Range(1, numberOfGatesPerSegment - 2);
             // The chosen door closes first, and the rest follow in shuffled order, 30 units apart.
             outerDoors.Add(passage[rareDoorIndex]);
             passage.RemoveAt(rareDoorIndex);
@@ -873,7 +873,7 @@ public partial class Levels
             wall1.yPositionDuration = wallTransitionDuration;
             wall1.yPositionRepeatMode = RepeatMode.pingPong;
             wall1.yPositionCurve = EaseInOutQuad;
-            wall1.animationDistance = UnityEngine.Random.Range(0, wall1.yPositionDuration * 100);
+            wall1.animationDistance = Random.Range(0, wall1.yPositionDuration * 100);
 
             wall1 = CreateCubePillar(13, 39, zDistanceBetweenWalls - 1);
             outerTube.AddChild(wall1);
@@ -886,7 +886,7 @@ public partial class Levels
             wall1.yPositionDuration = wallTransitionDuration;
             wall1.yPositionRepeatMode = RepeatMode.pingPong;
             wall1.yPositionCurve = EaseInOutQuad;
-            wall1.animationDistance = UnityEngine.Random.Range(0, wall1.yPositionDuration * 100);
+            wall1.animationDistance = Random.Range(0, wall1.yPositionDuration * 100);
 
             ++i;
             tubeAngle += 6 * (randomBool ? -1 : 1);
@@ -898,7 +898,7 @@ public partial class Levels
         outerTube.tubeAngleRepeatMode = RepeatMode.pingPong;
         outerTube.tubeAngleCurve = EaseInOutQuad;
         // The start point is random within two spin periods.
-        outerTube.animationDistance = UnityEngine.Random.Range(0, outerTube.tubeAngleDuration * 200);
+        outerTube.animationDistance = Random.Range(0, outerTube.tubeAngleDuration * 200);
     }
 
     public static void ClosingHalvesLevel()

@@ -25,7 +25,7 @@ public partial class Levels
 
             // The gap start is drawn so the whole 15-unit gap stays inside -15..15; posX ranges
             // over -15..0 and posEndX over 0..15.
-            float posX = UnityEngine.Random.Range(minimum, max - gapSize);
+            float posX = Random.Range(minimum, max - gapSize);
             float posEndX = posX + gapSize;
 
             // Each cube is 40 wide, so a center offset of 20 puts its inner face exactly on the
@@ -84,12 +84,12 @@ public partial class Levels
         // half the arc.
         gunContainer.tubeAngle = -rail.arc / 2f;
         gunContainer.tubeAngleEnd = rail.arc / 2f;
-        gunContainer.tubeAngleDuration = UnityEngine.Random.Range(1.5f, 2.25f);
+        gunContainer.tubeAngleDuration = Random.Range(1.5f, 2.25f);
         gunContainer.tubeAngleRepeatMode = RepeatMode.pingPong;
         gunContainer.tubeAngleCurve = Linear;
         // The random trigger distance, possibly negative, staggers when the swing begins relative
         // to the player.
-        gunContainer.animationDistance = UnityEngine.Random.Range(-10000, 10000);
+        gunContainer.animationDistance = Random.Range(-10000, 10000);
 
         TubeObject cube = CreateCube(1, 3, 2.5f);
         gunContainer.AddChild(cube);
@@ -142,11 +142,11 @@ public partial class Levels
         float rad = 2f;
 
         // The crossing ring index is drawn from 0..5, matching one of the six rings built below.
-        int crossingRing = UnityEngine.Random.Range(0, ringCount);
+        int crossingRing = Random.Range(0, ringCount);
 
         // The level's tube angle snaps to a multiple of 60 degrees so the ring slots line up with
         // the tunnel angle.
-        tubeAngle = UnityEngine.Random.Range(0, ringCount) * (360f / ringCount);
+        tubeAngle = Random.Range(0, ringCount) * (360f / ringCount);
 
         // Build a container for the level
         TubeObject container = CreateContainer();
@@ -338,7 +338,7 @@ public partial class Levels
 
                 // Both cannons swing between 300 and 420 degrees, in opposite directions.
                 childContainer.tubeAngleEnd = childContainer.tubeAngle +
-                    UnityEngine.Random.Range(300f, 420f);
+                    Random.Range(300f, 420f);
             }
             else
             {
@@ -346,10 +346,10 @@ public partial class Levels
                 ball.animationDistance = ringSize - 13 - 30;
 
                 childContainer.tubeAngleEnd = childContainer.tubeAngle -
-                    UnityEngine.Random.Range(300f, 420f);
+                    Random.Range(300f, 420f);
             }
 
-            childContainer.tubeAngleDuration = UnityEngine.Random.Range(3f, 5f);
+            childContainer.tubeAngleDuration = Random.Range(3f, 5f);
             childContainer.tubeAngleRepeatMode = RepeatMode.pingPong;
             childContainer.tubeAngleCurve = EaseInOutQuad;
 
@@ -563,7 +563,7 @@ public partial class Levels
             // Spacing shrinks by 5 per pillar: 75, 70, ... down to 10 for the last one.
             z += i == 0 ? 0 : 80 - i * 5;
 
-            crystalAngle += (UnityEngine.Random.Range(60, 180));
+            crystalAngle += (Random.Range(60, 180));
 
             TubeObject container = CreateContainer();
 
@@ -586,10 +586,10 @@ public partial class Levels
                 }
                 else if (j <= pillarRing)
                 {
-                    side = UnityEngine.Random.Range(2.5f, 3.5f);
-                    height = UnityEngine.Random.Range(25f, 27f);
+                    side = Random.Range(2.5f, 3.5f);
+                    height = Random.Range(25f, 27f);
                     distance = side / 2;
-                    posY = UnityEngine.Random.Range(8f, 16f);
+                    posY = Random.Range(8f, 16f);
 
                     // Integer division gives 72-degree steps for the inner ring and 36 for the
                     // outer.
@@ -597,10 +597,10 @@ public partial class Levels
                 }
                 else
                 {
-                    side = UnityEngine.Random.Range(1.5f, 2.5f);
-                    height = UnityEngine.Random.Range(22f, 24f);
+                    side = Random.Range(1.5f, 2.5f);
+                    height = Random.Range(22f, 24f);
                     distance = side;
-                    posY = UnityEngine.Random.Range(20f, 26f);
+                    posY = Random.Range(20f, 26f);
 
                     angle = 360 / pillarOuterRing * (j - pillarRing - 1);
 
@@ -671,7 +671,7 @@ public partial class Levels
         {
             z += i == 0 ? 0 : 60;
 
-            tubeAngle += UnityEngine.Random.Range(60, 300);
+            tubeAngle += Random.Range(60, 300);
 
             int direction = randomBool ? 1 : -1;
 
@@ -815,7 +815,7 @@ public partial class Levels
             {
                 z += movingHeight / 2;
 
-                float rotationTime = UnityEngine.Random.Range(3f, 5f);
+                float rotationTime = Random.Range(3f, 5f);
 
                 for (int i = 0; i < 2; i++)
                 {
@@ -858,7 +858,7 @@ public partial class Levels
         // A Fisher–Yates shuffle of slot order; the same order is used by all three groups.
         for (int i = 0; i < positions.Length; i++)
         {
-            int swapIndex = UnityEngine.Random.Range(i,positions.Length);
+            int swapIndex = Random.Range(i,positions.Length);
             int s = positions[i];
 
             positions[i] = positions[swapIndex];
@@ -946,7 +946,7 @@ public partial class Levels
             {
                 // Indices stay in the first half because each picked ring also lifts its opposite
                 // at index + rings/2.
-                leftIndexes[i] = UnityEngine.Random.Range(0, rings / 2);
+                leftIndexes[i] = Random.Range(0, rings / 2);
                 tries--;
             } while (i < sections - 1 && leftIndexes[i] == leftIndexes[i + 1] && tries > 0);
         }
@@ -1136,8 +1136,8 @@ public partial class Levels
                 bowlingPin.tubeAngle = -(x / 2f) * distance + distance * y;
                 bowlingPin.zPosition += x * size;
 
-                bowlingPin.zRotationEnd = UnityEngine.Random.Range(-90f, 270f);                
-                parentContainer.xRotationEnd = 180 * UnityEngine.Random.Range(3,8) * (randomBool?1:-1) + randomAngle;
+                bowlingPin.zRotationEnd = Random.Range(-90f, 270f);                
+                parentContainer.xRotationEnd = 180 * Random.Range(3,8) * (randomBool?1:-1) + randomAngle;
 
                 // End positions place each pin on the tunnel wall at the random angle it tips to.
                 bowlingPin.yPositionEnd = (20f - pillarHeight / 2) * Mathf.Sin(Mathf.Deg2Rad * bowlingPin.zRotationEnd);
@@ -1151,7 +1151,7 @@ public partial class Levels
                 bowlingPin.tubeAngleDuration = bowlingPin.zPositionDuration = 
                     bowlingPin.yPositionDuration = bowlingPin.xPositionDuration = bowlingPin.zRotationDuration = 
                     bowlingPin.yRotationDuration = bowlingPin.xRotationDuration = 0.75f;
-                parentContainer.xRotationDuration = UnityEngine.Random.Range(0.75f, 2f);
+                parentContainer.xRotationDuration = Random.Range(0.75f, 2f);
 
                 bowlingPin.xRotationRepeatMode = bowlingPin.yRotationRepeatMode =
                     bowlingPin.zRotationRepeatMode = bowlingPin.xPositionRepeatMode = bowlingPin.yPositionRepeatMode = 
